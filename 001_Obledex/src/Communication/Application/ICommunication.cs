@@ -1,0 +1,16 @@
+using Obledex.Communication.Connector;
+using Obledex.Communication.Protocol;
+using Obledex.Communication.Protocol.QipLib;
+
+namespace Obledex.Communication.Application
+{
+    /// <summary>
+    /// Exposes the transport link and the framing protocol that a communication object pairs
+    /// together.
+    /// </summary>
+    public interface ICommunication
+    {
+        IConnector Connector { get; }
+        IProtocol Protocol { get; }
+    }
+}

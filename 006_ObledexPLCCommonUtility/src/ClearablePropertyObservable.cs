@@ -1,0 +1,58 @@
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Runtime.CompilerServices;
+using System.Windows;
+using Newtonsoft.Json;
+
+namespace Obledex.PLC.Common.Utility
+{
+    /// <summary>
+    /// WPF實作Mvvm時的基礎
+    /// </summary> 
+    public abstract class ClearablePropertyObservable : INotifyPropertyChanged
+    {
+        [JsonIgnore] private PropertyChangedEventHandler _propertyChanged;
+
+        /// <summary>
+        /// Only subclasses in this assembly or derived types can construct this class.
+        /// </summary>
+        protected internal ClearablePropertyObservable()
+        {
+        }
+
+        public event PropertyChangedEventHandler PropertyChanged
+        {
+            add
+            {
+                // Null handlers are rejected, so the handler chain never includes a null
+                // subscription.
+                if (value != null)
+                    _propertyChanged += value;
+                else
+                    Debug.Fail("null value");
+            }
+            remove { _propertyChanged -= value; }
+        }
+
+        /// <summary>
+        /// 清除事件
+        /// </summary>
+        internal void ClearPropertyChangedEventHandler()
+        {
+            // Drops every subscriber at once, including ones that never unsubscribed.
+            _propertyChanged = null;
+        }
+
+        protected virtual void OnPropertyChanged([CallerMemberName] string propertyName = "")
+        {
+            if (_propertyChanged is null) return;
+            // Without a WPF Application, handlers run on the calling thread. Otherwise
+            // Dispatcher.Invoke runs them synchronously on the UI thread and blocks the caller
+            // until they finish.
+            if (Application.Current == null)
+                _propertyChanged.Invoke(this, new PropertyChangedEventArgs(propertyName));
+            else
+                Application.Current.Dispatcher.Invoke(() => { _propertyChanged.Invoke(this, new PropertyChangedEventArgs(propertyName)); });
+        }
+    }
+}

@@ -1,0 +1,26 @@
+using System;
+using System.Drawing;
+
+namespace Obledex.PLC.ProjectFile.V0008
+{
+    /// <summary>
+    /// A bus in a network, with a display colour and protocol.
+    /// </summary>
+    public sealed class ProjectBus
+    {
+        public ProjectBus(ProtocolType protocol, Guid id, string userDefineName, Color color)
+        {
+            Protocol = protocol;
+            Id = id;
+            UserDefineName = userDefineName;
+            Color = color;
+        }
+        public Guid Id { get; set; }
+
+        public Color Color { get; set; }
+        
+        public ProtocolType Protocol { get; set; }
+
+        public string UserDefineName { get; set; }
+    }
+}

@@ -1,0 +1,24 @@
+using Obledex.PLC.ProjectFile.V0007;
+using System.Xml.Serialization;
+using Obledex.PLC.Common.Utility.XmlSerializer;
+
+namespace Obledex.PLC.ProjectFile.V0008
+{
+    /// <summary>
+    /// ObledexV2的專案檔
+    /// </summary>
+    public class ProjectNodeInfo_EIP_Master
+    { 
+        /// <summary>
+        /// Starts with a new ProjectNode, so the master's node is never null after construction.
+        /// </summary>
+        public ProjectNodeInfo_EIP_Master()
+        {
+             ProjectNode = new ProjectNode();
+        }
+
+        public ProjectNode ProjectNode { get; set; }
+       
+        public string UserDefinedAnnotation { get; set; }
+    }
+}
