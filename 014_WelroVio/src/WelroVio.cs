@@ -72,11 +72,10 @@ namespace WelroVio
 
         private const string shortcut_path = @"C:\ProgramData\Microsoft\Windows\Start Menu\Programs\Contoso Automation";
 
-        static void Main(string[] args)
+        static int Main(string[] args)
         {
-            // The process exit code is discarded; parse errors map to 1 but Main returns void, so
-            // the process still exits with 0 unless an exception escapes.
-            CommandLine.Parser.Default.ParseArguments<UninstallOptions, ForceUninstallOptions, DeleteDirectoryOptions>(args)
+            // The handler's result, or 1 on a parse error, is the process exit code.
+            return CommandLine.Parser.Default.ParseArguments<UninstallOptions, ForceUninstallOptions, DeleteDirectoryOptions>(args)
               .MapResult(
                 (UninstallOptions opts) => RunUninstallOptions(opts),
                 (ForceUninstallOptions opts) => RunForceUninstallOptions(opts),

@@ -101,7 +101,7 @@ namespace WelroVio
         {
             try
             {
-                string[] rval = productName.Split(" ");
+                string[] rval = productName.Split(' ');
                 return swName.CompareTo(rval[0]) == 0;
             }
             catch (Exception)
@@ -116,7 +116,7 @@ namespace WelroVio
         public RegInstallerProductInfo(string key, string productName, string packageCode, 
             string transforms, string prodcutIcon)
         {
-            string[] rval = productName.Split(" ");
+            string[] rval = productName.Split(' ');
 
             Key = key;
             DisplayName = rval[0];

@@ -36,6 +36,8 @@ namespace Obledex.CheckOutCode
             {
                 _receiveMsg.Add(msg + Environment.NewLine);
             }
+
+            _notify?.Invoke(_receiveMsg[_receiveMsg.Count - 1]);
         }
 
         private static void DoSomething(object sender, DataReceivedEventArgs e)
@@ -82,10 +84,10 @@ namespace Obledex.CheckOutCode
                     outputLogPeth = Directory.GetCurrentDirectory();
                 }
 
-                // Paths are built by plain concatenation, so a trailing backslash is required.
-                if (outputLogPeth.Substring(outputLogPeth.Length - 1, 1) != @"\")
+                // Paths are built by plain concatenation, so a trailing separator is required.
+                if (outputLogPeth.Substring(outputLogPeth.Length - 1, 1) != Path.DirectorySeparatorChar.ToString())
                 {
-                    outputLogPeth += "\\";
+                    outputLogPeth += Path.DirectorySeparatorChar;
                 }
 
                 if (!Directory.Exists(outputLogPeth))
@@ -113,6 +115,13 @@ namespace Obledex.CheckOutCode
                     UseShellExecute = false,
                     CreateNoWindow = true
                 };
+
+                // Off Windows the batch text runs in sh, with globbing off as cmd has none.
+                if (Environment.OSVersion.Platform == PlatformID.Unix)
+                {
+                    processStartInfo.Arguments = "-f \"" + processStartInfo.FileName + "\"";
+                    processStartInfo.FileName = "sh";
+                }
 
                 var process = new Process { EnableRaisingEvents = true, StartInfo = processStartInfo };
                 process.OutputDataReceived += DoSomething;
