@@ -64,6 +64,7 @@ namespace PingTest
             resources.ApplyResources(this.bt_AddNewIp, "bt_AddNewIp");
             this.bt_AddNewIp.Name = "bt_AddNewIp";
             this.bt_AddNewIp.UseVisualStyleBackColor = true;
+            this.bt_AddNewIp.Click += new System.EventHandler(this.bt_AddNewIp_Click);
             // 
             // cB_HideDeadHosts
             // 

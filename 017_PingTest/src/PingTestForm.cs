@@ -115,6 +115,18 @@ namespace PingTest
         }
         private void bt_StartScanning_Click(object sender, EventArgs e)
         {
+            // An empty or invalid From/To is reported before anything is parsed, and no scan starts.
+            IPAddress iPAddress;
+            if (string.IsNullOrWhiteSpace(ipEdit_From.Text) || string.IsNullOrWhiteSpace(ipEdit_To.Text))
+            {
+                MessageBox.Show(GetResourcesString("ERROR_MESSAGE_2"));
+                return;
+            }
+            if (!IPAddress.TryParse(ipEdit_From.Text, out iPAddress) || !IPAddress.TryParse(ipEdit_To.Text, out iPAddress))
+            {
+                MessageBox.Show(GetResourcesString("ERROR_MESSAGE_3"));
+                return;
+            }
             FlagClose = false;
             #region 如果IP為空集就反灰
             totalIpNumber = 0;
@@ -187,13 +199,13 @@ namespace PingTest
                         }
                     }
                 }
-                else if (string.IsNullOrWhiteSpace(ipEdit_From.Text) || string.IsNullOrWhiteSpace(ipEdit_From.Text))
+                else if (string.IsNullOrWhiteSpace(ipEdit_From.Text) || string.IsNullOrWhiteSpace(ipEdit_To.Text))
                 {
-                    GetResourcesString("ERROR_MESSAGE_2");
+                    MessageBox.Show(GetResourcesString("ERROR_MESSAGE_2"));
                 }
                 else
                 {
-                    GetResourcesString("ERROR_MESSAGE_3");
+                    MessageBox.Show(GetResourcesString("ERROR_MESSAGE_3"));
                 }
             }
             #endregion
@@ -628,6 +640,10 @@ namespace PingTest
             try
             {
                 System.Runtime.InteropServices.Marshal.ReleaseThreadCache();
+            }
+            catch (NotImplementedException)
+            {
+                // Mono has no COM thread cache to release.
             }
             catch (Exception theException)
             {
