@@ -3,6 +3,9 @@ using System.Diagnostics;
 using System.IO;
 using Xunit;
 
+// Windows Forms under Mono does not take forms on several threads at once: the tests run one by one.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Obledex.Tests
 {
     /// <summary>Runs a built console program under Mono as a user would, with its stand-ins on PATH.</summary>

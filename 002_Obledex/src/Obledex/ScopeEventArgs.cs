@@ -1,6 +1,6 @@
 using System;
 
-namespace Obledex
+namespace Obledex.EventArg
 {
     /// <summary>
     /// Event data that identifies a slice of one sampling channel's data by channel, start index

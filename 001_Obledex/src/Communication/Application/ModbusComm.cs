@@ -5,9 +5,10 @@ using System.Text;
 using System.Threading;
 using Obledex.Communication.Connector;
 using Obledex.Communication.Protocol;
+using Obledex.Interface;
 using System.ComponentModel;
 using System.Diagnostics;
-using Obledex.Communication.Protocol.QipLib;
+using static Obledex.Communication.Protocol.QipLib;
 
 namespace Obledex.Communication.Application
 {
@@ -314,7 +315,7 @@ namespace Obledex.Communication.Application
         public bool SetValue(int hexAddr, int value, bool skipCheck = false)
         {
             int retryCount = 0;
-            ModbusBase modbus = (ModbusBase)protocol;
+            ModbusProtocolBase modbus = (ModbusProtocolBase)protocol;
             byte[] txData;
             byte[] valueByte = BitConverter.GetBytes(value);
 
@@ -351,7 +352,7 @@ namespace Obledex.Communication.Application
         /// </summary>
         public bool SetValue(int hexAddr, short value)
         {
-            ModbusBase modbus = (ModbusBase)protocol;
+            ModbusProtocolBase modbus = (ModbusProtocolBase)protocol;
             byte[] txData;
             byte[] valueByte = BitConverter.GetBytes(value);
             lock(Connector)
@@ -370,7 +371,7 @@ namespace Obledex.Communication.Application
         public void SetValue(int hexAddr, short[] values)
         {
             int retryCount = 0;
-            ModbusBase modbus = (ModbusBase)protocol;
+            ModbusProtocolBase modbus = (ModbusProtocolBase)protocol;
             byte[] txData;
             List<byte> valueList = new List<byte>();
             for (int i = 0; i < values.Length; i++)
@@ -405,7 +406,7 @@ namespace Obledex.Communication.Application
         {
             int retryCount = 0;
             byte[] ack = new byte[2];
-            ModbusBase modbus = (ModbusBase)protocol;
+            ModbusProtocolBase modbus = (ModbusProtocolBase)protocol;
             byte[] txData;
             List<byte> valueList = new List<byte>();
             for (int i = 0; i < values.Length; i++)
@@ -446,7 +447,7 @@ namespace Obledex.Communication.Application
             sw.Start();
 
             int retryCount = 0;
-            ModbusBase modbus = (ModbusBase)protocol;
+            ModbusProtocolBase modbus = (ModbusProtocolBase)protocol;
             resultByte = null;
             lock (Connector)
             {
@@ -523,7 +524,7 @@ namespace Obledex.Communication.Application
             sw.Start();
 
             int retryCount = 0;
-            ModbusBase modbus = (ModbusBase)protocol;
+            ModbusProtocolBase modbus = (ModbusProtocolBase)protocol;
             deviceResult = null;
             lock (Connector)
             {
@@ -567,7 +568,7 @@ namespace Obledex.Communication.Application
             sw.Start();
 
             int retryCount = 0;
-            ModbusBase modbus = (ModbusBase)protocol;
+            ModbusProtocolBase modbus = (ModbusProtocolBase)protocol;
             resultByte = null;
             lock (Connector)
             {
@@ -608,7 +609,7 @@ namespace Obledex.Communication.Application
             sw.Start();
 
             int retryCount = 0;
-            ModbusBase modbus = (ModbusBase)protocol;
+            ModbusProtocolBase modbus = (ModbusProtocolBase)protocol;
             byte[] txData;
             int rxLength = 0;
             resultByte = null;

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Delta.Collections;
+using Obledex.Collections;
 using Obledex.Handler;
 using Obledex.Interface;
 

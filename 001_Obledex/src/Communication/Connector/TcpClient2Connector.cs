@@ -11,7 +11,7 @@ namespace Obledex.Communication.Connector
     /// <summary>
     /// TCP Client 通訊連線管理(支援網路通訊功能)
     /// </summary>
-    public class TcpClient2Connector : ConnectorBase
+    public class TcpClient2Connector : ConnectorBase, Obledex.Interface.IConnector
     {
         #region 型別
         /// <summary>

@@ -467,7 +467,7 @@ namespace Obledex.Communication.Connector
             {
                 try
                 {
-                    if (socket.Connected)
+                    if (socket != null && socket.Connected)
                     {
                         int bytebufferSize = socket.ReceiveBufferSize;
                         byte[] bytebuffer = new byte[bytebufferSize];

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
-using Obledex.General.Extension;
 
 namespace Obledex.Communication.Protocol
 {
@@ -55,9 +54,9 @@ namespace Obledex.Communication.Protocol
             UInt16 underlyingDataLength;
             if (ReverseBytes(br.ReadUInt16()) != 0x4251)
             {
-                // On a mismatch the code is taken from bytes 2–3, where the length field would
+                // On a mismatch the code is taken from bytes 3–4, where the length field would
                 // otherwise be.
-                UInt16 exceptionCode = ReverseBytes(BitConverter.ToUInt16(DataArray, 2));
+                UInt16 exceptionCode = ReverseBytes(BitConverter.ToUInt16(DataArray, 3));
                 var errorCode = new AHExceptionCode();
                 LastErrorMsg = (errorCode.GetExceptionCodeMsg(exceptionCode));
                 return false;

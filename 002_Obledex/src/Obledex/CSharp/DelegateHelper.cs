@@ -28,9 +28,8 @@ namespace Obledex.CSharp
 
         public static Delegate[] GetObjectEventList(object p_Object, string p_EventName)
         {
-            // GetField with default binding finds only public instance or static fields, so events
-            // backed by private fields return null here.
-            FieldInfo t_Field = p_Object.GetType().GetField(p_EventName);
+            // An event declared without accessors keeps its handlers in a private field of its name.
+            FieldInfo t_Field = p_Object.GetType().GetField(p_EventName, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
             if (t_Field == null)
             {
                 return null;

@@ -137,5 +137,23 @@ namespace Obledex.IO
                 }
             }
         }
+
+        private string[] fields = new string[0];
+
+        /// <summary>
+        /// Splits one line into the fields that getfield returns.
+        /// </summary>
+        public void getline(string line)
+        {
+            this.fields = line.Split(delimiters.ToArray());
+        }
+
+        /// <summary>
+        /// Field n (from 0) of the last line, trimmed; "" when the line has fewer fields.
+        /// </summary>
+        public string getfield(int n)
+        {
+            return n < this.fields.Length ? this.fields[n].Trim() : "";
+        }
     }
 }

@@ -105,8 +105,6 @@ namespace Obledex.General.IO
                                     tempsec.KeyValue.Add(tempkey, value);
                                     tempstr = "";
 
-                                    line = oEdsFile.ReadLine();
-                                    line = GetPureString(line);
                                     IsMultiline = false;
                                 }
                                 else if (!IsMultiline && !IsKeyFormat(line))
