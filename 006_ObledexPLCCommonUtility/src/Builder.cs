@@ -1,4 +1,4 @@
-using Obledex.PLC.Common.Utility.ExternalExecute;
+using static Obledex.PLC.Common.Utility.ExternalExecute;
 
 namespace Obledex.PLC.Common.Utility
 {

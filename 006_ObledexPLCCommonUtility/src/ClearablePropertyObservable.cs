@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Runtime.CompilerServices;
-using System.Windows;
 using Newtonsoft.Json;
 
 namespace Obledex.PLC.Common.Utility
@@ -37,7 +36,7 @@ namespace Obledex.PLC.Common.Utility
         /// <summary>
         /// 清除事件
         /// </summary>
-        internal void ClearPropertyChangedEventHandler()
+        public void ClearPropertyChangedEventHandler()
         {
             // Drops every subscriber at once, including ones that never unsubscribed.
             _propertyChanged = null;
@@ -46,13 +45,8 @@ namespace Obledex.PLC.Common.Utility
         protected virtual void OnPropertyChanged([CallerMemberName] string propertyName = "")
         {
             if (_propertyChanged is null) return;
-            // Without a WPF Application, handlers run on the calling thread. Otherwise
-            // Dispatcher.Invoke runs them synchronously on the UI thread and blocks the caller
-            // until they finish.
-            if (Application.Current == null)
-                _propertyChanged.Invoke(this, new PropertyChangedEventArgs(propertyName));
-            else
-                Application.Current.Dispatcher.Invoke(() => { _propertyChanged.Invoke(this, new PropertyChangedEventArgs(propertyName)); });
+            // Handlers run on the calling thread (no WPF dispatcher here).
+            _propertyChanged.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }
     }
 }

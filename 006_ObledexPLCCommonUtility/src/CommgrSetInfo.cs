@@ -721,7 +721,7 @@ namespace Obledex.PLC.Common.Utility {
         /// </summary>
         private static string GetCommgrRoamingPath() {
             string path = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
-            path += "\\Obledex Industrial Automation\\COMMGR\\";
+            path = Path.Combine(path, "Obledex Industrial Automation", "COMMGR");
             return path;
         }
 

@@ -135,7 +135,7 @@ namespace Obledex.PLC.Common.Utility
         }
 
         //來自ADAM Port.cs: private ushort CalculateCRCCheckSum( List<byte> listDataArray )
-        public static uint CalculateCRCCheckSum(List<byte> dataArray)
+        public static uint CalculateCRCCheckSum(this List<byte> dataArray)
         {
             // CRC starts at 0xFFFF and uses the reflected polynomial 0xA001, shifting right one
             // bit at a time. An empty list returns 0xFFFF.

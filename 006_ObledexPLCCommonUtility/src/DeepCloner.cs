@@ -11,7 +11,7 @@ namespace Obledex.PLC.Common.Utility
         /// <typeparam name="T"></typeparam>
         /// <param name="source"></param>
         /// <returns></returns>
-        public static T DeepClone<T>(T source)
+        public static T DeepClone<T>(this T source)
         {
             // A null source returns default(T) without calling the library.
             if (source == null)

@@ -358,7 +358,7 @@ namespace Obledex.PLC.Common.Utility
                     {
                         // The wait runs on a background task, so Run returns straight away and the
                         // callback fires only when the child process exits.
-                        WaitForSingleObject(hProcess);
+                        WaitForSingleObject(hProcess, INFINITE);
                         action();
                     });
                 }

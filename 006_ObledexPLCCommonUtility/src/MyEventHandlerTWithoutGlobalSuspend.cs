@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
-using System.Windows;
 
 namespace Obledex.PLC.Common.Utility
 {
@@ -99,30 +98,8 @@ namespace Obledex.PLC.Common.Utility
                 {
                     try
                     {
-                        if (Application.Current != null)
-                        {
-                            // Each callback runs synchronously on the WPF UI thread. Called from a
-                            // thread that the UI thread is waiting on, this blocks both.
-                            Application.Current.Dispatcher.Invoke(new Action(() =>
-                            {
-                                try
-                                {
-                                    observer.NotifyEvent?.Invoke(args);
-                                }
-                                catch (Exception e)
-                                {
-                                    // Exceptions from one observer are only logged, so the
-                                    // remaining observers are still notified.
-                                    Debug.WriteLine(e.Message);
-                                }
-                            }));
-                        }
-                        else
-                        {
-                            // With no WPF Application, for example in tests, callbacks run on the
-                            // calling thread.
-                            observer.NotifyEvent?.Invoke(args);
-                        }
+                        // Callbacks run on the calling thread (no WPF dispatcher here).
+                        observer.NotifyEvent?.Invoke(args);
                     }
                     catch (Exception ex)
                     {

@@ -1,9 +1,10 @@
 using System;
+using Obledex.PLC.ProjectFile.V0006;
 namespace Obledex.PLC.ProjectFile.V0003
 {
     public class BuildingBlock:IEquatable<BuildingBlock>
     {
-        public ProtocolType Protocol { get; set; } = ProtocolType.DeltaHwConfig;
+        public ProtocolType Protocol { get; set; } = ProtocolType.ObledexHwConfig;
 
         public BuildingBlock()
         { }
@@ -76,7 +77,7 @@ namespace Obledex.PLC.ProjectFile.V0003
                     ModuleId.Equals(default(Guid)) &&
                     FunctionCardPhysicalPortId is null &&
                     PortId is null &&
-                    Protocol == ProtocolType.DeltaHwConfig
+                    Protocol == ProtocolType.ObledexHwConfig
                     );
         }
         public void Reset()
@@ -87,7 +88,7 @@ namespace Obledex.PLC.ProjectFile.V0003
             ModuleId = default;
             FunctionCardPhysicalPortId = default;
             PortId = default;
-            Protocol = ProtocolType.DeltaHwConfig;
+            Protocol = ProtocolType.ObledexHwConfig;
         }
 
     }

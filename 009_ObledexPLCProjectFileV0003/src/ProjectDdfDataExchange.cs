@@ -1,6 +1,7 @@
 namespace Obledex.PLC.ProjectFile.V0003
 {
     using System.Collections.Generic;
+    using Obledex.PLC.ProjectFile.V0006;
 
     /// <summary>
     ///     <para>ProjectDataExchange</para>

@@ -2,6 +2,7 @@ namespace Obledex.PLC.ProjectFile.V0003
 {
     using System;
     using System.Drawing;
+    using Obledex.PLC.ProjectFile.V0006;
 
     /// <summary>
     ///     <para>ProjectLine</para>

@@ -4,6 +4,7 @@ namespace Obledex.PLC.ProjectFile.V0003
     using System.Collections.Generic;
 
     using Obledex.PLC.Common.Utility;
+    using Obledex.PLC.ProjectFile.V0006;
 
     /// <summary>
     ///     <para>ProjectModule</para>

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
-using Obledex.PLC.ProjectFile.V0002;
+using Obledex.PLC.ProjectFile.V0006;
 
 namespace Obledex.PLC.ProjectFile.V0003
 {

@@ -11,6 +11,8 @@ using Obledex.PLC.Language;
 using Message = Obledex.PLC.Language.Message;
 using AutoMapper;
 using Path = System.IO.Path;
+using V0002 = Obledex.PLC.ProjectFile.V0003;
+using Obledex.PLC.ProjectFile.V0006;
 
 namespace Obledex.PLC.ProjectFile.V0003
 {
@@ -131,9 +133,9 @@ namespace Obledex.PLC.ProjectFile.V0003
                 if (projectFileVersonOpen > projectFileVersionCurrent)
                     return MyResult<ProjectStructure>.Failure(Message.FileTooNew);
 
-                // Older files are read again from disk by the V0002 loader and then mapped up to
-                // this layout.
-                var v0002ProjectStructureRes = V0002.ProjectStructure.LoadProject(hwcPath);
+                // No V0002 loader exists (V0002 names V0003 here, whose loader would call itself), so
+                // files older than this layout are refused.
+                var v0002ProjectStructureRes = MyResult<V0002.ProjectStructure>.Failure(Message.UnknownError);
                 if (!v0002ProjectStructureRes.Result)
                 {
                     // when loading fail, the hwc file will be corrupted

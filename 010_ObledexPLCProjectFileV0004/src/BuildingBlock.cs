@@ -1,4 +1,4 @@
-using Obledex.PLC.ProjectFile.V0003;
+using Obledex.PLC.ProjectFile.V0006;
 using System;
 
 namespace Obledex.PLC.ProjectFile.V0004
@@ -9,7 +9,7 @@ namespace Obledex.PLC.ProjectFile.V0004
     public class BuildingBlock : IEquatable<BuildingBlock>
     {
         #region member property
-        public ProtocolType Protocol { get; set; } = ProtocolType.DeltaHwConfig;
+        public ProtocolType Protocol { get; set; } = ProtocolType.ObledexHwConfig;
         #endregion
 
         #region member constructor
@@ -104,7 +104,7 @@ namespace Obledex.PLC.ProjectFile.V0004
                    ModuleId == default &&
                    !FunctionCardPhysicalPortId.HasValue &&
                    !PortId.HasValue &&
-                   Protocol == ProtocolType.DeltaHwConfig;
+                   Protocol == ProtocolType.ObledexHwConfig;
         }
 
         /// <summary>
@@ -118,7 +118,7 @@ namespace Obledex.PLC.ProjectFile.V0004
             this.ModuleId = default;
             this.FunctionCardPhysicalPortId = default;
             this.PortId = default;
-            this.Protocol = ProtocolType.DeltaHwConfig;
+            this.Protocol = ProtocolType.ObledexHwConfig;
         }
     }
 }

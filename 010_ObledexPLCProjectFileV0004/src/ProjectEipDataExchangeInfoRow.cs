@@ -1,3 +1,4 @@
+using Obledex.PLC.ProjectFile.V0006;
 namespace Obledex.PLC.ProjectFile.V0004
 {
     public class ProjectEipDataExchangeInfoRow

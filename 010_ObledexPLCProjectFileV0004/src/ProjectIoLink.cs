@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Obledex.PLC.ProjectFile.V0006;
 
 namespace Obledex.PLC.ProjectFile.V0004
 {

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using Obledex.PLC.ProjectFile.V0006;
 
 namespace Obledex.PLC.ProjectFile.V0004
 {

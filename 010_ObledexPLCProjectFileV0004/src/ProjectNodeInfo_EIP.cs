@@ -1,5 +1,6 @@
 using System.Linq;
 using System;
+using Obledex.PLC.ProjectFile.V0006;
 
 namespace Obledex.PLC.ProjectFile.V0004
 {

@@ -10,6 +10,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Projects = Obledex.PLC.ProjectFile.V0003;
+using Obledex.PLC.ProjectFile.V0006;
 
 namespace Obledex.PLC.ProjectFile.V0004
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
-using CommonMarkLanguageProcessor;
 
 namespace Obledex.PLC.ProjectFile.V0006
 {
@@ -110,7 +109,7 @@ namespace Obledex.PLC.ProjectFile.V0006
             bool result = (NodeId == default(Guid)) && (RackId == default(Guid))
                           && (SlotIndex == null)
                           && (ModuleId == default(Guid)) && (FunctionCardPhysicalPortId==null)&& (PortId==null)
-                           && (Protocol ==  ProtocolType.DeltaHwConfig);
+                           && (Protocol ==  ProtocolType.ObledexHwConfig);
            return result;
         }
 
@@ -126,9 +125,9 @@ namespace Obledex.PLC.ProjectFile.V0006
             ModuleId = default(Guid);
             FunctionCardPhysicalPortId =default(int?);
             PortId = default(int?);
-            Protocol = ProtocolType.DeltaHwConfig;
+            Protocol = ProtocolType.ObledexHwConfig;
         }
 
-        public ProtocolType Protocol { get; set; } = ProtocolType.DeltaHwConfig;
+        public ProtocolType Protocol { get; set; } = ProtocolType.ObledexHwConfig;
     }
 }

@@ -1,4 +1,3 @@
-using Obledex.PLC.ProjectFile.V0001;
 using System;
 using System.Collections.Generic;
 

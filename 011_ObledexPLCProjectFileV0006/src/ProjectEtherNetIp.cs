@@ -1,4 +1,3 @@
-using Obledex.PLC.ProjectFile.V0001;
 using Obledex.PLC.ProjectFile.Setting;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;

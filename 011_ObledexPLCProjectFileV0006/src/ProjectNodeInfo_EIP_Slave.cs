@@ -1,4 +1,3 @@
-using Obledex.PLC.ProjectFile.V0001;
 using System;
 
 namespace Obledex.PLC.ProjectFile.V0006

@@ -10,7 +10,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text;
-using V0005 = Obledex.PLC.ProjectFile.V0005;
+using V0005 = Obledex.PLC.ProjectFile.V0004;
 
 namespace Obledex.PLC.ProjectFile.V0006
 {
@@ -282,7 +282,7 @@ namespace Obledex.PLC.ProjectFile.V0006
                 cfg.CreateMap<V0005.ProjectNode, ProjectNode>();
                 // Include makes a V0005 node's runtime subtype map to the matching V0006 subtype
                 // rather than only the base type.
-                cfg.CreateMap<V0005.IFieldBusNode, IFieldBusNode>()
+                cfg.CreateMap<IFieldBusNode, IFieldBusNode>()
                     .Include<V0005.ProjectNodeInfo_EIP_Slave, ProjectNodeInfo_EIP_Slave>()
                     .Include<V0005.ProjectNodeInfo_EIP_AsRtu, ProjectNodeInfo_EIP_AsRtu>();
                 cfg.CreateMap<V0005.ProjectNodeInfo_EIP_Slave, ProjectNodeInfo_EIP_Slave>();
@@ -292,29 +292,7 @@ namespace Obledex.PLC.ProjectFile.V0006
                 cfg.CreateMap<V0005.BuildingBlock, BuildingBlock>();
                 cfg.CreateMap<V0005.ProjectConnection, ProjectConnection>();
                 cfg.CreateMap<V0005.ProjectNetworkEtherNetIP, ProjectNetworkEtherNetIP>();
-                cfg.CreateMap<V0005.ProjectConnectTo, ProjectConnectTo>();
-                cfg.CreateMap<V0005.ProjectPortEtherCAT, ProjectPortEtherCAT>();
-                cfg.CreateMap<V0005.ProjectInformation, ProjectInformation>();
-                cfg.CreateMap<V0005.ProjectGroup, ProjectGroup>();
-                cfg.CreateMap<V0005.ProjectEcatSlot, ProjectEcatSlot>();
-                cfg.CreateMap<V0005.ProjectSlaveOptions, ProjectSlaveOptions>();
-                cfg.CreateMap<V0005.ProjectPdoEntryInfo, ProjectPdoEntryInfo>();
-                cfg.CreateMap<V0005.ProjectPdoInfo, ProjectPdoInfo>()
-                    .ForMember(dest => dest.PdoEntries, opt => opt.MapFrom(src => src.PdoEntries));
-                cfg.CreateMap<V0005.ProjectPdoMapping, ProjectPdoMapping>();
-                cfg.CreateMap<V0005.ProjectInitCommand, ProjectInitCommand>();
-                cfg.CreateMap<V0005.ProjectParameter, ProjectParameter>();
-                cfg.CreateMap<V0005.ProjectDistributedClock, ProjectDistributedClock>();
-                cfg.CreateMap<V0005.ProjectIoMapping, ProjectIoMapping>();
-                // Include makes a V0005 ECAT device's runtime subtype map to the matching V0006
-                // subtype as well.
-                cfg.CreateMap<V0005.ProjectNodeInfo_ECAT_DeviceBase, ProjectNodeInfo_ECAT_DeviceBase>()
-                    .Include<V0005.ProjectNodeInfo_ECAT_SubDevice, ProjectNodeInfo_ECAT_SubDevice>()
-                    .Include<V0005.ProjectNodeInfo_ECAT_Device, ProjectNodeInfo_ECAT_Device>();
-                cfg.CreateMap<V0005.ProjectNodeInfo_ECAT_SubDevice, ProjectNodeInfo_ECAT_SubDevice>();
-                cfg.CreateMap<V0005.ProjectNodeInfo_ECAT_Device, ProjectNodeInfo_ECAT_Device>();
-                cfg.CreateMap<V0005.ProjectNodeInfo_ECAT_Master, ProjectNodeInfo_ECAT_Master>();
-                cfg.CreateMap<V0005.ProjectEcatNetwork, ProjectEcatNetwork>();
+                // V0005 names V0004 here, which has no EtherCAT types, so no EtherCAT maps are made.
                 cfg.CreateMap<V0005.ProjectStation, ProjectStation>();
                 cfg.CreateMap<V0005.ProjectStructure, ProjectStructure>();
                 cfg.CreateMap<V0005.TagInfo, TagInfo>();

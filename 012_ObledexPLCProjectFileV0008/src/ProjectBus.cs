@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using Obledex.PLC.ProjectFile.V0006;
 
 namespace Obledex.PLC.ProjectFile.V0008
 {

@@ -1,4 +1,5 @@
 using System;
+using Obledex.PLC.ProjectFile.V0006;
 
 //DDF_1_1
 

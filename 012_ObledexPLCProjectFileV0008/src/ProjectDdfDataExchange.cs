@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Obledex.PLC.ProjectFile.Setting;
+using Obledex.PLC.ProjectFile.V0006;
 
 //DDF_1_1
 

@@ -2,7 +2,8 @@ namespace Obledex.PLC.ProjectFile.V0008
 {
     using System.Collections.Generic;
 
-    using Dnp3;
+    using Obledex.PLC.ProjectFile.V0006;
+    using Obledex.PLC.ProjectFile.V0006.Dnp3;
 
     /// <summary>
     /// The DNP3 specfied data exchange information.

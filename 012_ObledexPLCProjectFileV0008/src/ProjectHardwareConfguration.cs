@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using Obledex.PLC.ProjectFile.Setting;
 using Newtonsoft.Json;
+using Obledex.PLC.ProjectFile.V0006;
 
 namespace Obledex.PLC.ProjectFile.V0008
 {

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Diagnostics;
+using Obledex.PLC.ProjectFile.V0006;
 
-using Obledex.PLC.Localization.Language;
 
 
 namespace Obledex.PLC.ProjectFile.V0008

@@ -5,6 +5,8 @@ using AutoMapper;
 using Obledex.PLC.Common.Utility;
 using Obledex.PLC.Common.Utility.Extension;
 using Obledex.PLC.Language;
+using Obledex.PLC.ProjectFile.V0006;
+using V0007 = Obledex.PLC.ProjectFile.V0006;
 
 namespace Obledex.PLC.ProjectFile.V0008
 {

@@ -1,4 +1,5 @@
 using Obledex.PLC.ProjectFile.Setting;
+using Obledex.PLC.ProjectFile.V0006;
 
 namespace Obledex.PLC.ProjectFile.V0008
 {

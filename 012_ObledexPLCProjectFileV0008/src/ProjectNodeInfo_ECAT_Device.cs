@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using Obledex.PLC.Common.Utility.XmlSerializer;
 
 namespace Obledex.PLC.ProjectFile.V0008
 {

@@ -1,7 +1,6 @@
-using Obledex.PLC.ProjectFile.V0007;
+using Obledex.PLC.ProjectFile.V0006;
 using System;
 using System.Xml.Serialization;
-using Obledex.PLC.Common.Utility.XmlSerializer;
 
 namespace Obledex.PLC.ProjectFile.V0008
 {

@@ -1,5 +1,4 @@
 using System.Xml.Serialization;
-using Obledex.PLC.Common.Utility.XmlSerializer;
 
 namespace Obledex.PLC.ProjectFile.V0008
 {

@@ -1,8 +1,7 @@
-using Obledex.PLC.ProjectFile.V0007;
+using Obledex.PLC.ProjectFile.V0006;
 using System;
 using System.Linq;
 using System.Xml.Serialization;
-using Obledex.PLC.Common.Utility.XmlSerializer;
 
 namespace Obledex.PLC.ProjectFile.V0008
 {

@@ -1,6 +1,5 @@
-using Obledex.PLC.ProjectFile.V0007;
+using Obledex.PLC.ProjectFile.V0006;
 using System.Xml.Serialization;
-using Obledex.PLC.Common.Utility.XmlSerializer;
 
 namespace Obledex.PLC.ProjectFile.V0008
 {

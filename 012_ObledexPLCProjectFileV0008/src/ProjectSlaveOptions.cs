@@ -1,4 +1,5 @@
 using Newtonsoft.Json;
+using Obledex.PLC.ProjectFile.V0006;
 
 namespace Obledex.PLC.ProjectFile.V0008
 {

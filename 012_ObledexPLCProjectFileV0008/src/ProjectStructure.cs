@@ -11,6 +11,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
+using Obledex.PLC.ProjectFile.V0006;
+using V0007 = Obledex.PLC.ProjectFile.V0006;
 
 namespace Obledex.PLC.ProjectFile.V0008
 {
@@ -106,11 +108,8 @@ namespace Obledex.PLC.ProjectFile.V0008
                         cfg.CreateMap<V0007.ProjectLogRowData, ProjectLogRowData>();
                         cfg.CreateMap<V0007.ProjectLogTable, ProjectLogTable>();
                         cfg.CreateMap<V0007.ProjectServerCertification, ProjectServerCertification>();
-                        cfg.CreateMap<V0007.Dnp3.DataPointDataType, Dnp3.DataPointDataType>();
                         cfg.CreateMap<V0007.ProjectDnp3DataExchangeInfo, ProjectDnp3DataExchangeInfo>();
                         cfg.CreateMap<V0007.ProjectDnp3DataExchangeTable, ProjectDnp3DataExchangeTable>();
-                        cfg.CreateMap<V0007.Dnp3.RemoteDataFormat, Dnp3.RemoteDataFormat>();
-                        cfg.CreateMap<V0007.Dnp3.RemoteDataType, Dnp3.RemoteDataType>();
                         // Maps through the interface must name each concrete node type, or
                         // AutoMapper cannot pick the destination type for a node held as
                         // IFieldBusNode.

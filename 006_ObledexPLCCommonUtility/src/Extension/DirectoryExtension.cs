@@ -43,7 +43,7 @@ namespace Obledex.PLC.Common.Utility.Extension
 
         }
 
-        public static void CreateAndSetEveryone(string folderPath)
+        public static void CreateAndSetEveryone(this string folderPath)
         {
             try
             {
@@ -86,7 +86,7 @@ namespace Obledex.PLC.Common.Utility.Extension
         {
             return Directory.Exists(file) || File.Exists(file);
         }
-        public static void WriteTextWheneverDirectoryExistsOrNot(string path, string content)
+        public static void WriteTextWheneverDirectoryExistsOrNot(this string path, string content)
         {
             CreateAndSetEveryone(Path.GetDirectoryName(path));
             File.WriteAllText(path, content);

@@ -22,7 +22,7 @@ namespace Obledex.PLC.Common.Utility.Extension
             return attribute != null ? attribute.GetName() : value.ToString();
         }
 
-        public static T ChangeToEnum<T>(object o)
+        public static T ChangeToEnum<T>(this object o)
         {
             var result = (T)Enum.Parse(typeof(T), o.ToString());
             if (!Enum.IsDefined(typeof(T), result)) throw new OverflowException($"{typeof(T).Name} Enum value: {o?.ToString()} not defined!");
@@ -250,7 +250,7 @@ namespace Obledex.PLC.Common.Utility.Extension
 
         #region Enum Value From Attribute
 
-        public static T GetEnumValueFromPrimaryKeyword<T>(string databaseKey)
+        public static T GetEnumValueFromPrimaryKeyword<T>(this string databaseKey)
         {
             Type enumType = typeof(T);
             if (!enumType.IsEnum) throw new InvalidOperationException();

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Windows;
 
 namespace Obledex.PLC.Common.Utility.Extension
 {
@@ -67,24 +66,7 @@ namespace Obledex.PLC.Common.Utility.Extension
                 {
                     try
                     {
-                        if (Application.Current != null)
-                        {
-                            Application.Current.Dispatcher.Invoke(() =>
-                            {
-                                try
-                                {
-                                    observer.NotifyEvent?.Invoke();
-                                }
-                                catch (Exception ex)
-                                {
-                                    System.Diagnostics.Debug.WriteLine(ex.Message);
-                                }
-                            });
-                        }
-                        else
-                        {
-                            observer.NotifyEvent?.Invoke();
-                        }
+                        observer.NotifyEvent?.Invoke();
                     }
                     catch (Exception ex)
                     {

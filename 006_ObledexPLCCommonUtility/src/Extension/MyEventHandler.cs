@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
-using System.Windows;
 
 namespace Obledex.PLC.Common.Utility.Extension
 {
@@ -100,23 +99,10 @@ namespace Obledex.PLC.Common.Utility.Extension
             {
                 try
                 {
-                    // Dispatcher.Invoke runs the callback synchronously on the UI thread. Without
-                    // a WPF Application it runs on the caller's thread. An exception in one
-                    // observer only goes to debug output, and the rest are still notified.
-                    if (Application.Current != null)
-                        Application.Current.Dispatcher.Invoke(() =>
-                        {
-                            try
-                            {
-                                observer.NotifyEvent?.Invoke(args);
-                            }
-                            catch (Exception ex)
-                            {
-                                Debug.WriteLine(ex.Message);
-                            }
-                        });
-                    else
-                        observer.NotifyEvent?.Invoke(args);
+                    // The callback runs on the caller's thread (no WPF dispatcher here). An
+                    // exception in one observer only goes to debug output, and the rest are
+                    // still notified.
+                    observer.NotifyEvent?.Invoke(args);
                 }
                 catch (Exception ex)
                 {

@@ -67,7 +67,7 @@ namespace Obledex.PLC.Common.Utility.IO
             {
                 // The folder name is appended directly, so the registry Path value must already
                 // end with a backslash. GetDDFPath relies on the same rule.
-                DdfPath += "DDF\\";
+                DdfPath += "DDF" + Path.DirectorySeparatorChar;
                 _myBuffer = new Dictionary<ulong, XMLBuffer>();
             }
         }
@@ -863,7 +863,7 @@ namespace Obledex.PLC.Common.Utility.IO
                 var ret = GetDeviceDataPath(ref ddfPath);
                 if (ret > 0)
                 {
-                    path = ddfPath + "DDF" + "\\" + deviceTypeCode;
+                    path = Path.Combine(ddfPath, "DDF", deviceTypeCode.Replace('\\', Path.DirectorySeparatorChar));
                     return SUCCESS_RC;
                 }
                 else

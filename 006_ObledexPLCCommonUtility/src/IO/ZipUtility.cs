@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using System.Text;
 using System.Text.RegularExpressions;
 
 namespace Obledex.PLC.Common.Utility.IO
@@ -69,6 +70,22 @@ namespace Obledex.PLC.Common.Utility.IO
                     }
                 }
             }
+        }
+
+        /// <summary>
+        ///     GZip the UTF-8 bytes of a text.
+        /// </summary>
+        public static byte[] GZipFromUTF8(string text)
+        {
+            return GZip(Encoding.UTF8.GetBytes(text));
+        }
+
+        /// <summary>
+        ///     Uncompress GZip data holding UTF-8 text.
+        /// </summary>
+        public static string UnGZipToUTF8(byte[] zippedData)
+        {
+            return Encoding.UTF8.GetString(UnGZip(zippedData));
         }
 
         /// <summary>

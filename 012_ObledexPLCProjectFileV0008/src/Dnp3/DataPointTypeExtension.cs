@@ -1,4 +1,5 @@
 using System;
+using Obledex.PLC.ProjectFile.V0006.Dnp3;
 
 namespace Obledex.PLC.ProjectFile.V0008.Dnp3
 {

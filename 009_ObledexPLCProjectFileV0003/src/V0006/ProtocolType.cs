@@ -42,6 +42,10 @@ namespace Obledex.PLC.ProjectFile.V0006
 
         [Display(Name = "DNP3")]
         [PrimaryKeyword("DNP3")]
-        DNP3
+        DNP3,
+
+        [Display(Name = "PackedPro")]
+        [PrimaryKeyword("PackedPro")]
+        PackedPro
     }
 }
