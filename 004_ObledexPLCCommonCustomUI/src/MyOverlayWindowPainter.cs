@@ -43,19 +43,19 @@ namespace Obledex.PLC.Common.CustomUI
         {
             EnvironmentSettingThemeStyle theme;
             var getThemeStyle = GetThemeStyle;
-            // When unset, debug builds fail this assertion and release builds fall back to 杲杲.
+            // When unset, debug builds fail this assertion and release builds fall back to Light.
             if(GetThemeStyle == null)
             {
                 Debug.Fail("GetThemeStyle == null");
-                theme = EnvironmentSettingThemeStyle.杲杲;
+                theme = EnvironmentSettingThemeStyle.Light;
             }
             else
             {
                 theme = getThemeStyle();
             }
             Brush brush = Brushes.Black;
-            // White text only for the Gold theme, black for every other theme.
-            if (theme == EnvironmentSettingThemeStyle.金_Gold)
+            // White text only for the Dark theme, black for every other theme.
+            if (theme == EnvironmentSettingThemeStyle.Dark)
                 brush = Brushes.White;
             else
                 brush = Brushes.Black;

@@ -104,8 +104,9 @@ namespace Obledex.PLC.Common.CustomUI
 
             // Clears the cached monitor list held in a private static field, so AllScreens queries
             // again and sees monitors added or removed since the first query. This depends on that
-            // private field name; GetField returns null when it is absent.
-            typeof(Screen).GetField("screens", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+            // private field name; GetField returns null when it is absent (as under Mono), and then
+            // nothing is cleared.
+            typeof(Screen).GetField("screens", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)?.SetValue(null, null);
             Screen[] screens = Screen.AllScreens;
 
             #endregion

@@ -86,7 +86,7 @@ namespace Obledex.PLC.Common.CustomUI
                 // With a running WPF application the box is shown through its dispatcher; without
                 // one it is shown on the calling thread. Both paths go through the splash screen
                 // manager.
-                return System.Windows.Application.Current?.Dispatcher.Invoke(() => MySplashScreenManager.ShowAndCloseWithAction(showMessageBoxAction)) ?? MySplashScreenManager.ShowAndCloseWithAction(showMessageBoxAction);
+                return WpfDispatcher.Invoke(() => MySplashScreenManager.ShowAndCloseWithAction(showMessageBoxAction));
             }
             finally
             {
@@ -123,7 +123,7 @@ namespace Obledex.PLC.Common.CustomUI
                 DialogResult showMessageBoxAction() => ShowMessageBox(owner, text, caption, buttons, icon, defaultButton);
 
                 _isShownMessageBox = true;
-                return System.Windows.Application.Current?.Dispatcher.Invoke(() => MySplashScreenManager.ShowAndCloseWithAction(showMessageBoxAction)) ?? MySplashScreenManager.ShowAndCloseWithAction(showMessageBoxAction);
+                return WpfDispatcher.Invoke(() => MySplashScreenManager.ShowAndCloseWithAction(showMessageBoxAction));
             }
             finally
             {
@@ -147,7 +147,7 @@ namespace Obledex.PLC.Common.CustomUI
                 var text = Message.ValueExceedsTheRange + Environment.NewLine
                             + string.Format(Message.ValueRange, min, max) + Environment.NewLine
                             + Message.InputValue + inputValue;
-                return ShowDialog(text, Language.Common.Warning, MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
+                return ShowDialog(text, PLC.Language.Common.Warning, MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
             }
             finally
             {

@@ -132,7 +132,7 @@ namespace Obledex.PLC.Common.CustomUI
                 LineAlignment = StringAlignment.Center
             };
             //顏色設定
-            if ((GetThemeStyle ?? (() => { Debug.Fail("GetThemeStyle == null"); return EnvironmentSettingThemeStyle.WhiteTheme; }))() == EnvironmentSettingThemeStyle.BlackTheme)
+            if ((GetThemeStyle ?? (() => { Debug.Fail("GetThemeStyle == null"); return EnvironmentSettingThemeStyle.Light; }))() == EnvironmentSettingThemeStyle.Dark)
                 e.Cache.DrawString(p, new Font("Verdana", 8, FontStyle.Bold), new SolidBrush(Color.White), r, sf);
             else
                 e.Cache.DrawString(p, new Font("Verdana", 8, FontStyle.Bold), new SolidBrush(Color.Black), r, sf);

@@ -1,4 +1,3 @@
-using System.Windows;
 namespace Obledex.PLC.Common.CustomUI
 {
     public static class MyYesToAllMessageBox
@@ -8,6 +7,6 @@ namespace Obledex.PLC.Common.CustomUI
         /// thread.
         /// </summary>
         public static YesToAllDialogResult ShowDialog(string caption, string content)
-            => Application.Current?.Dispatcher.Invoke(() => Form_YesToAllMessageBox.ShowDialog(caption, content)) ?? Form_YesToAllMessageBox.ShowDialog(caption, content);
+            => WpfDispatcher.Invoke(() => Form_YesToAllMessageBox.ShowDialog(caption, content));
     }
 }

@@ -3,7 +3,6 @@ using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
-using DevExpress.XtraTab;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
 using Obledex.PLC.Common.CustomUI.Properties;
@@ -337,10 +336,10 @@ namespace Obledex.PLC.Common.CustomUI
 
         private void UpdateAllCheckItemCaption()
         {
-            barCheckItemError.Caption = $"{_logErrorCount} {Language.Common.Error}";
-            barCheckItemWarning.Caption = $"{_logWarnCount} {Language.Common.Warning}";
-            barCheckItemInformation.Caption = $"{_logInfoCount} {Language.Common.Information}";
-            barCheckItemDebug.Caption = $"{_logDebugCount} {Language.Common.Debug}";
+            barCheckItemError.Caption = $"{_logErrorCount} {PLC.Language.Common.Error}";
+            barCheckItemWarning.Caption = $"{_logWarnCount} {PLC.Language.Common.Warning}";
+            barCheckItemInformation.Caption = $"{_logInfoCount} {PLC.Language.Common.Information}";
+            barCheckItemDebug.Caption = $"{_logDebugCount} {PLC.Language.Common.Debug}";
         }
 
         /// <summary>
@@ -352,8 +351,8 @@ namespace Obledex.PLC.Common.CustomUI
             switch (level)
             {
                 case Level.Error: typeNames = new[] { "ERROR" }; break;
-                case Level.Warning: typeNames = new[] { "WARN" }; break;
-                case Level.Infomation: typeNames = new[] { "INFO" }; break;
+                case Level.Warn: typeNames = new[] { "WARN" }; break;
+                case Level.Info: typeNames = new[] { "INFO" }; break;
                 case Level.Debug: typeNames = new[] { "DEBUG", "TRACE" }; break;
                 default: typeNames = new[] { level.ToString().ToUpperInvariant() }; break;
             }
@@ -389,9 +388,9 @@ namespace Obledex.PLC.Common.CustomUI
 
         private void BarCheckItemError_CheckedChanged(object sender, ItemClickEventArgs e) => FilterMessage(Level.Error, barCheckItemError.Checked);
 
-        private void BarCheckItemWarning_CheckedChanged(object sender, ItemClickEventArgs e) => FilterMessage(Level.Warning, barCheckItemWarning.Checked);
+        private void BarCheckItemWarning_CheckedChanged(object sender, ItemClickEventArgs e) => FilterMessage(Level.Warn, barCheckItemWarning.Checked);
 
-        private void BarCheckItemInformation_CheckedChanged(object sender, ItemClickEventArgs e) => FilterMessage(Level.Infomation, barCheckItemInformation.Checked);
+        private void BarCheckItemInformation_CheckedChanged(object sender, ItemClickEventArgs e) => FilterMessage(Level.Info, barCheckItemInformation.Checked);
 
         private void BarCheckItemDebug_CheckedChanged(object sender, ItemClickEventArgs e)
         {
@@ -401,7 +400,7 @@ namespace Obledex.PLC.Common.CustomUI
         private void TreeList1_MouseClick(object sender, MouseEventArgs e)
         {
             if (e.Button == MouseButtons.Right)
-                popupMenu.ShowPopup(Control.MousePosition);
+                popupMenu.ShowPopup(MousePosition);
         }
 
         private void BarButtonItemClear_ItemClick(object sender, ItemClickEventArgs e)
@@ -526,6 +525,7 @@ namespace Obledex.PLC.Common.CustomUI
             //
             // popupMenu
             //
+            popupMenu.LinksPersistInfo.AddRange(new LinkPersistInfo[] { new LinkPersistInfo(barButtonItemClear) });
             popupMenu.Manager = barManager;
             popupMenu.Name = "popupMenu";
             //

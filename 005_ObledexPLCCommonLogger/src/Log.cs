@@ -56,8 +56,8 @@ namespace Obledex.PLC.Common.Logger
             }
 
             // Keeps each entry on one line, e.g. "a" + NewLine + "b" is written as a\r\nb with a
-            // literal backslash pair.
-            message = message.Replace(Environment.NewLine, "\\r\\n");
+            // literal backslash pair; "\r\n" is replaced too where NewLine is "\n" alone.
+            message = message.Replace("\r\n", "\\r\\n").Replace(Environment.NewLine, "\\r\\n");
             Log.CheckLoggerInstance();
             _logger.Write(level, message);
         }
@@ -69,7 +69,7 @@ namespace Obledex.PLC.Common.Logger
                 return;
             }
 
-            message = message.Replace(Environment.NewLine, "\\r\\n");
+            message = message.Replace("\r\n", "\\r\\n").Replace(Environment.NewLine, "\\r\\n");
             Log.CheckLoggerInstance();
             _logger.Write(wrapperType, level, message);
         }

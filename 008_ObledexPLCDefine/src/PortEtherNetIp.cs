@@ -12,13 +12,13 @@ namespace Obledex.PLC.Define
 
         public int Id { get; set; }
 
-        public Obledex.PLC.ProjectFile.V0007.ProtocolType ProtocolType { get; protected set; }
+        public Obledex.PLC.ProjectFile.V0006.ProtocolType ProtocolType { get; protected set; }
     }
     public sealed class PortEtherNetIp : PortBase
     {
         public PortEtherNetIp()
         {
-            ProtocolType = Obledex.PLC.ProjectFile.V0007.ProtocolType.EtherNetIp5;
+            ProtocolType = Obledex.PLC.ProjectFile.V0006.ProtocolType.EtherNetIp;
             IpMode = 1;
             // Addresses are packed big-endian into a uint, first octet in the high byte, so
             // 0xFFFFFF00 is a 24-bit mask.
@@ -30,7 +30,7 @@ namespace Obledex.PLC.Define
 
         public PortEtherNetIp(uint ip)
         {
-            ProtocolType = Obledex.PLC.ProjectFile.V0007.ProtocolType.EtherNetIp5;
+            ProtocolType = Obledex.PLC.ProjectFile.V0006.ProtocolType.EtherNetIp;
             IpMode = 1;
             IpAddress = ip;
             SubnetMask = 0xFFFFFF00;

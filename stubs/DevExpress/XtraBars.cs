@@ -36,7 +36,7 @@ namespace DevExpress.XtraBars
     /// <summary>A command shown as one tool strip button per link; caption and state follow the item.</summary>
     public class BarItem : Component
     {
-        private readonly List<ToolStripButton> _buttons = new List<ToolStripButton>();
+        private readonly List<ToolStripItem> _buttons = new List<ToolStripItem>();
         private string _caption;
 
         public string Caption
@@ -56,21 +56,21 @@ namespace DevExpress.XtraBars
 
         public event ItemClickEventHandler ItemClick;
 
-        internal ToolStripButton CreateButton(LinkPersistInfo link)
+        /// <summary>A menu item in a popup menu, a button in a bar.</summary>
+        internal ToolStripItem CreateButton(LinkPersistInfo link, bool inMenu)
         {
             var style = (link.UserDefine & BarLinkUserDefines.PaintStyle) != 0 ? link.PaintStyle : PaintStyle;
-            var button = new ToolStripButton(Caption, ImageOptions.Image, (s, e) => OnClick())
-            {
-                Name = Name,
-                DisplayStyle = style == BarItemPaintStyle.CaptionGlyph || ImageOptions.Image == null ? ToolStripItemDisplayStyle.ImageAndText : ToolStripItemDisplayStyle.Image
-            };
+            var button = inMenu ? new ToolStripMenuItem(Caption, ImageOptions.Image, (s, e) => OnClick()) : (ToolStripItem)new ToolStripButton(Caption, ImageOptions.Image, (s, e) => OnClick());
+            button.Name = Name;
+            if (!inMenu)
+                button.DisplayStyle = style == BarItemPaintStyle.CaptionGlyph || ImageOptions.Image == null ? ToolStripItemDisplayStyle.ImageAndText : ToolStripItemDisplayStyle.Image;
             _buttons.Add(button);
             Update(ApplyState);
             return button;
         }
 
         /// <summary>Runs the change on the thread of the buttons' controls.</summary>
-        protected void Update(Action<ToolStripButton> change)
+        protected void Update(Action<ToolStripItem> change)
         {
             foreach (var button in _buttons.ToList())
             {
@@ -82,7 +82,7 @@ namespace DevExpress.XtraBars
             }
         }
 
-        internal virtual void ApplyState(ToolStripButton button)
+        internal virtual void ApplyState(ToolStripItem button)
         {
         }
 
@@ -119,7 +119,13 @@ namespace DevExpress.XtraBars
 
         public event ItemClickEventHandler CheckedChanged;
 
-        internal override void ApplyState(ToolStripButton button) => button.Checked = _checked;
+        internal override void ApplyState(ToolStripItem button)
+        {
+            if (button is ToolStripButton toolButton)
+                toolButton.Checked = _checked;
+            else
+                ((ToolStripMenuItem)button).Checked = _checked;
+        }
 
         protected override void OnClick()
         {
@@ -156,13 +162,13 @@ namespace DevExpress.XtraBars
     public class LinksInfo : List<LinkPersistInfo>
     {
         /// <summary>The items of the links, with a separator before each group.</summary>
-        internal void Fill(ToolStripItemCollection items)
+        internal void Fill(ToolStripItemCollection items, bool inMenu)
         {
             foreach (var link in this)
             {
                 if (link.BeginGroup && items.Count > 0)
                     items.Add(new ToolStripSeparator());
-                items.Add(link.Item.CreateButton(link));
+                items.Add(link.Item.CreateButton(link, inMenu));
             }
         }
     }
@@ -216,7 +222,7 @@ namespace DevExpress.XtraBars
                 if (dockControl == null)
                     continue;
                 var strip = new ToolStrip { Dock = DockStyle.Fill, GripStyle = ToolStripGripStyle.Hidden, Text = bar.Text ?? bar.BarName };
-                bar.LinksPersistInfo.Fill(strip.Items);
+                bar.LinksPersistInfo.Fill(strip.Items, false);
                 dockControl.Controls.Add(strip);
                 if (dock == DockStyle.Top || dock == DockStyle.Bottom)
                     dockControl.Height = strip.PreferredSize.Height;
@@ -239,7 +245,7 @@ namespace DevExpress.XtraBars
         public void EndInit()
         {
             Menu = new ContextMenuStrip();
-            LinksPersistInfo.Fill(Menu.Items);
+            LinksPersistInfo.Fill(Menu.Items, true);
         }
 
         public void ShowPopup(Point point)

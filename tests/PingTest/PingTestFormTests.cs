@@ -160,7 +160,7 @@ namespace Obledex.Tests.PingTest
             {
                 runner.Scan("127.0.0.1", "127.0.0.254");
                 runner.Ui(() => runner.Control<Button>("btnStop").PerformClick());
-                Assert.True(runner.Ui(() => runner.Control<Button>("bt_StartScanning").Enabled));
+                Assert.True(runner.WaitScanEnd(5000));
                 Thread.Sleep(2000);
                 int rows = runner.Rows().Length;
                 Thread.Sleep(1000);

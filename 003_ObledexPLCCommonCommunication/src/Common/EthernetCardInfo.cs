@@ -37,7 +37,8 @@ namespace Obledex.PLC.Common.Communication.Common
 
             List<NetworkInterface> nicList = GetAllEthernetCardInfo();
             foreach (NetworkInterface n in nicList) {
-                if (n.OperationalStatus == OperationalStatus.Up) {
+                // Mono reports Unknown for every adapter on Linux.
+                if (n.OperationalStatus == OperationalStatus.Up || n.OperationalStatus == OperationalStatus.Unknown) {
                     foreach (UnicastIPAddressInformation ipInfo in n.GetIPProperties().UnicastAddresses) {
                         if (ipInfo.Address.AddressFamily == AddressFamily.InterNetwork) {
                             var ipAddr = ipInfo.Address.ToString();

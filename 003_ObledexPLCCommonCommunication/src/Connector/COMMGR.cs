@@ -581,7 +581,7 @@ namespace Obledex.PLC.Common.Communication.Connector
             Array.Copy(buffer, pureData, buffer.Length);
 
             CommgrSetInfo.GetDriverType(DriverID, out var tempDriverType);
-            if (tempDriverType == CommgrSetInfo.DriverInterface.NB3)
+            if (tempDriverType == CommgrSetInfo.DriverInterface.ETHERNET)
             {
                 if (isSend)
                 {

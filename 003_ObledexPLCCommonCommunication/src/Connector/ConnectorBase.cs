@@ -56,5 +56,16 @@ namespace Obledex.PLC.Common.Communication.Connector
         {
             DataReceived?.Invoke(this, data);
         }
+
+        /// <summary>
+        /// Puts the received bytes (none when null) after offset zero bytes; returns their count.
+        /// </summary>
+        protected static int PlaceReceived(byte[] data, out byte[] buffer, int offset)
+        {
+            data = data ?? new byte[0];
+            buffer = new byte[offset + data.Length];
+            Array.Copy(data, 0, buffer, offset, data.Length);
+            return data.Length;
+        }
     }
 }

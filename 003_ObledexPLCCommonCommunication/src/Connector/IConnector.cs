@@ -61,7 +61,7 @@ namespace Obledex.PLC.Common.Communication.Connector
         // 全部接收 Broadcast 消息
         List<byte[]> ReceiveAllBroadcast();
         // 接收全部 Broadcast 消息已与来源地址
-        List<( string src, byte[] data )> ReceiveAllBroadcastWithSourceAddress();
+        List<( string SourceAddress, byte[] Packet )> ReceiveAllBroadcastWithSourceAddress();
 
         #endregion
     }

@@ -280,7 +280,7 @@ namespace Obledex.PLC.Common.Communication.Connector
             // decode failure.
             if (receiveCount < 1)
                 throw new NoResponseException("no response from device");
-            else if (result != ResultType.Success)
+            else if (result != ResultType.CompleteData)
                 throw new NoResponseException("cannot decode response from device");
             else if (subBuffer == null)
                 return 0;
@@ -368,7 +368,7 @@ namespace Obledex.PLC.Common.Communication.Connector
                 this.codec.ClearDecodeBuffer();//先清掉前次收到的資料，避免混淆
                 var result = codec.Decode(rcv, rcv.Length, out var subBuffer, out var size);
                 // Datagrams that do not decode are dropped without notice.
-                if (ResultType.Success != result) continue;
+                if (ResultType.CompleteData != result) continue;
 
                 ret.Add(subBuffer);
             }
@@ -391,7 +391,7 @@ namespace Obledex.PLC.Common.Communication.Connector
 
                 this.codec.ClearDecodeBuffer();//先清掉前次收到的資料，避免混淆
                 var result = codec.Decode(origData, origData.Length, out var subBuffer, out var size);
-                if (ResultType.Success != result) continue;
+                if (ResultType.CompleteData != result) continue;
 
                 ret.Add((sourceAddress, subBuffer));
             }

@@ -62,18 +62,18 @@ namespace Obledex.PLC.Common.Communication.ConnectorSource
 
                 switch( interfaceType )
                 {
-                    case CommgrSetInfo.DriverInterface.RS232:
-                    case CommgrSetInfo.DriverInterface.RS485:
-                    case CommgrSetInfo.DriverInterface.ETH:
-                    case CommgrSetInfo.DriverInterface.USB:
-                    case CommgrSetInfo.DriverInterface.NA:
-                    case CommgrSetInfo.DriverInterface.NotExist:
+                    case CommgrSetInfo.DriverInterface.RS232_RS422_RS485:
+                    case CommgrSetInfo.DriverInterface.USB_VIRTUAL_COM:
+                    case CommgrSetInfo.DriverInterface.ETHERNET:
+                    case CommgrSetInfo.DriverInterface.DIRECTLINK_USB:
+                    case CommgrSetInfo.DriverInterface.DIRECTLINK_ETHERNET:
+                    case CommgrSetInfo.DriverInterface.UNKNOWN:
                         return false;
-                    case CommgrSetInfo.DriverInterface.RS232_Simulator:
-                    case CommgrSetInfo.DriverInterface.RS485_Simulator:
-                    case CommgrSetInfo.DriverInterface.ETH_Simulator:
-                    case CommgrSetInfo.DriverInterface.USB_Simulator:
-                    case CommgrSetInfo.DriverInterface.NA_Simulator:
+                    case CommgrSetInfo.DriverInterface.DVP_SIMULATOR:
+                    case CommgrSetInfo.DriverInterface.AH5X0_SIMULATOR:
+                    case CommgrSetInfo.DriverInterface.AH5X1_SIMULATOR:
+                    case CommgrSetInfo.DriverInterface.AS200_SIMULATOR:
+                    case CommgrSetInfo.DriverInterface.AS300_SIMULATOR:
                         return true;
                 }
 
@@ -260,7 +260,7 @@ namespace Obledex.PLC.Common.Communication.ConnectorSource
 
             CommgrSetInfo.GetDriverType( this.DriverId , out CommgrSetInfo.DriverInterface driverInterface );
 
-            if (driverInterface == CommgrSetInfo.DriverInterface.ETH &&
+            if (driverInterface == CommgrSetInfo.DriverInterface.ETHERNET &&
                 string.IsNullOrWhiteSpace( this.TargetIpAddressInfo.DisplayName ))
                 return ( false , string.Empty );
 
@@ -363,7 +363,7 @@ namespace Obledex.PLC.Common.Communication.ConnectorSource
         {
             CommgrSetInfo.GetDriverType( this.DriverId , out CommgrSetInfo.DriverInterface interfaceType );
 
-            if (interfaceType == CommgrSetInfo.DriverInterface.ETH)
+            if (interfaceType == CommgrSetInfo.DriverInterface.ETHERNET)
                 this.IsShowIpAddress = true;
             else
                 this.IsShowIpAddress = false;
@@ -388,12 +388,11 @@ namespace Obledex.PLC.Common.Communication.ConnectorSource
 
             switch( interfaceType )
             {
-                case CommgrSetInfo.DriverInterface.RS232:
-                case CommgrSetInfo.DriverInterface.RS485:
+                case CommgrSetInfo.DriverInterface.RS232_RS422_RS485:
                     var comPort = string.Format( "COM{0}" , this.ComNumber );
                     this.Description = this.DriverName + " [" + interfaceType.GetDisplayName( ) + ": " + comPort + "]";
                     break;
-                case CommgrSetInfo.DriverInterface.ETH:
+                case CommgrSetInfo.DriverInterface.ETHERNET:
                     // The target part goes in the brackets only when a display name exists, so an
                     // empty target adds no trailing comma.
                     if (string.IsNullOrWhiteSpace( this.TargetIpAddressInfo.DisplayName ))
@@ -401,7 +400,7 @@ namespace Obledex.PLC.Common.Communication.ConnectorSource
                     else
                         this.Description = this.DriverName + " (" + this.EthCardName + ")" + " [" + interfaceType.GetDisplayName( ) + ", " + this.TargetIpAddressInfo.DisplayName + "]";
                     break;
-                case CommgrSetInfo.DriverInterface.NotExist:
+                case CommgrSetInfo.DriverInterface.UNKNOWN:
                     this.Description = Message.UnknownCOMMGR;
                     break;
                 default:

@@ -177,6 +177,8 @@ namespace Obledex.PLC.Common.Communication.ConnectorSource
         {
             // Only ports that the serial API lists and WMI also reports, matched by DeviceID, are
             // returned. Each one gets its WMI Caption as the display name.
+            try
+            {
             using (ManagementObjectSearcher searcher =
                 new ManagementObjectSearcher( "SELECT * FROM WIN32_SerialPort" ))
             {
@@ -189,6 +191,12 @@ namespace Obledex.PLC.Common.Communication.ConnectorSource
                                     .ToList( );
 
                 return comPortNames;
+            }
+            }
+            catch (NotImplementedException)
+            {
+                // WMI is missing under Mono: each port the serial API lists shows under its own name.
+                return System.IO.Ports.SerialPort.GetPortNames( ).Select( n => ( portName: n, displayName: n ) ).ToList( );
             }
         }
         public override IConnector GenerateConnector( )

@@ -242,7 +242,7 @@ namespace Obledex.PLC.Common.Communication.ConnectorSource
             return modbusConnector;
         }
 
-        public override (bool result, string description) IsSettingValid()
+        public override (bool isValid, string invalidMessage) IsSettingValid()
         {
             // Only 7 or 8 data bits are accepted, and RTU needs 8.
             if (this.DataBits != 7 && this.DataBits != 8)

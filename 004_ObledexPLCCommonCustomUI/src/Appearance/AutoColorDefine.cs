@@ -3,8 +3,6 @@ using DevExpress.LookAndFeel;
 
 using Obledex.PLC.Define.Appearance;
 
-using DevExpress.XtraBars.Docking2010.Docking2010Skins;
-
 using Obledex.PLC.Common.Utility;
 
 namespace Obledex.PLC.Common.CustomUI.Appearance

@@ -1,4 +1,4 @@
-using Obledex.PLC.Common.Utility.Extension;
+using static Obledex.PLC.Common.Utility.Extension.EnumExtension;
 using System.ComponentModel.DataAnnotations;
 
 namespace Obledex.PLC.Define.Enum

@@ -1,4 +1,4 @@
-using Obledex.PLC.Common.Utility.Extension;
+using static Obledex.PLC.Common.Utility.Extension.EnumExtension;
 
 namespace Obledex.PLC.Define.Enum
 {

@@ -1,5 +1,5 @@
 using System.ComponentModel.DataAnnotations;
-using Obledex.PLC.Common.Utility.Extension.EnumExtension;
+using static Obledex.PLC.Common.Utility.Extension.EnumExtension;
 
 namespace Obledex.PLC.Define.Enum
 {

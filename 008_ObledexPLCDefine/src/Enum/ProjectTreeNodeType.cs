@@ -17,6 +17,7 @@ namespace Obledex.PLC.Define.Enum
         GroupFolder,
         Module,
         Connected,
-        Disconnected
+        Disconnected,
+        Folder
     }
 }

@@ -1,6 +1,6 @@
 #region namespace reference
 using Newtonsoft.Json;
-using Obledex.PLC.ProjectFile.V0007;
+using Obledex.PLC.ProjectFile.V0006;
 using System.Drawing;
 #endregion namespace reference
 

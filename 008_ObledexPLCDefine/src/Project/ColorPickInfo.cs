@@ -2,7 +2,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json;
-using Obledex.PLC.ProjectFile.V0007;
+using Obledex.PLC.ProjectFile.V0006;
 using Obledex.PLC.Common.Utility.Extension;
 using Obledex.PLC.Define.Protocol.HWCONFIG;
 using System.Drawing;

@@ -4,7 +4,6 @@ namespace Obledex.PLC.Define.Project
     using Obledex.PLC.Common.Utility.Extension;
     using Obledex.PLC.Define.Enum;
     using Newtonsoft.Json;
-    using Obledex.PLC.Common.Utility.Helper;
 
     /// <summary>
     /// The environment setting information.

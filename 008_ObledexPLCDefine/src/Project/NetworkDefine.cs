@@ -1,6 +1,6 @@
 namespace Obledex.PLC.Define.Project
 {
-    using Obledex.PLC.ProjectFile.V0007;
+    using Obledex.PLC.ProjectFile.V0006;
 
     /// <summary>
     /// NOT_SETTING_VALUE marks a network value that has not been set.
@@ -19,16 +19,15 @@ namespace Obledex.PLC.Define.Project
         /// <returns>
         /// If the input protocol type can be shown on network view, the result would return true; otherwise, false.
         /// </returns>
-        public static bool CanBeShownOnNetworkView(Obledex.PLC.ProjectFile.V0007.ProtocolType protocolType)
+        public static bool CanBeShownOnNetworkView(Obledex.PLC.ProjectFile.V0006.ProtocolType protocolType)
         {
             switch (protocolType)
             {
-                // These four protocols fall through to one result; any protocol not listed here
-                // returns false.
-                case Obledex.PLC.ProjectFile.V0007.ProtocolType.MODBUS_TCP:
-                case Obledex.PLC.ProjectFile.V0007.ProtocolType.MODBUS_RTU:
-                case Obledex.PLC.ProjectFile.V0007.ProtocolType.ETHERNET_IP_SCANNER:
-                case Obledex.PLC.ProjectFile.V0007.ProtocolType.ETHERNET_IP_ADAPTER:
+                // Modbus TCP, Modbus (RTU) and EtherNet/IP (scanner or adapter) fall through to one
+                // result; any protocol not listed here returns false.
+                case Obledex.PLC.ProjectFile.V0006.ProtocolType.ModbusTCP:
+                case Obledex.PLC.ProjectFile.V0006.ProtocolType.Modbus:
+                case Obledex.PLC.ProjectFile.V0006.ProtocolType.EtherNetIp:
                     return true;
                 default:
                     break;

@@ -7,8 +7,6 @@ namespace Obledex.PLC.Define.Project
     using Microsoft.Win32;
 
     using Obledex.PLC.Define.Enum;
-    using Obledex.PLC.Define.Interface;
-    using Obledex.PLC.Common.Utility.Helper;
     using System.ComponentModel;
 
     public static class ProjectInfo
@@ -115,7 +113,7 @@ namespace Obledex.PLC.Define.Project
             }
             else
             {
-                PROJECT_DATA_PATH = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), @"Obledex Industrial Automation\HWCONFIG");
+                PROJECT_DATA_PATH = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Obledex Industrial Automation", "HWCONFIG");
             }
 
             if (!string.IsNullOrWhiteSpace(ProjectInfoInitParameters.DatabaseVersion))

@@ -1,10 +1,8 @@
 using System;
 using Obledex.PLC.Common.Utility;
 using Obledex.PLC.Common.Utility.Extension;
-using Obledex.PLC.Define.Custom;
 using Obledex.PLC.Define.Enum;
 using Obledex.PLC.Language;
-using Obledex.PLC.Language.Helper;
 using System.ComponentModel.DataAnnotations;
 
 namespace Obledex.PLC.Define.Project

@@ -1,3 +1,5 @@
+using System.ComponentModel.DataAnnotations;
+
 namespace Obledex.PLC.Common.Communication.ConnectorSource.UartOption
 {
     // Local copy of System.IO.Ports.Parity, to avoid directly dependency on the System.IO.Ports.dll
@@ -6,10 +8,15 @@ namespace Obledex.PLC.Common.Communication.ConnectorSource.UartOption
         /// <summary>
         /// The numeric values match System.IO.Ports.Parity one for one.
         /// </summary>
+        [Display(Name = "n")]
         None  = 0,
+        [Display(Name = "o")]
         Odd   = 1,
+        [Display(Name = "e")]
         Even  = 2,
+        [Display(Name = "m")]
         Mark  = 3,
+        [Display(Name = "s")]
         Space = 4
     }
 

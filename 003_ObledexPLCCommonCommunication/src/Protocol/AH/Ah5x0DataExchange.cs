@@ -19,7 +19,7 @@ namespace Obledex.PLC.Common.Communication.Protocol.AH
         public List<Ah5x0DataExchangeItem> DataExchangeItemList { get; set; }
         public byte                        Id                   { get; set; }
         public string                  Name                 { get; set; }
-        public Obledex.PLC.ProjectFile.V0007.ProtocolType          ProtocolType         { get; set; }
+        public Obledex.PLC.ProjectFile.V0006.ProtocolType          ProtocolType         { get; set; }
         public ushort                  Connections          { get; set; }
         public ushort                  Count                { get; set; }
         public ushort                  OpMode               { get; set; }

@@ -6,10 +6,10 @@ namespace Obledex.PLC.Common.Communication.Protocol.AH {
     /// </summary>
     public sealed class AhModuleDiagnosis {
         public ushort ErrorLogCount { get; set; }
-        public List<AhErrorLogItem> ErrorLogItems { get; set; }
+        public List<AhErrorLogData> ErrorLogItems { get; set; }
 
         public AhModuleDiagnosis() {
-            ErrorLogItems = new List<AhErrorLogItem>();
+            ErrorLogItems = new List<AhErrorLogData>();
         }
     }
 }

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Obledex.PLC.ProjectFile.V0007;
+using Obledex.PLC.ProjectFile.V0006;
 
 namespace Obledex.PLC.Common.Communication.Protocol.AS
 {

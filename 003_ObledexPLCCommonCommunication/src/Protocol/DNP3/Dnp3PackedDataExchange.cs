@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using Obledex.PLC.Common.Utility.Extension;
-using Obledex.PLC.ProjectFile.V0007;
+using Obledex.PLC.ProjectFile.V0006;
 
 namespace Obledex.PLC.Common.Communication.Protocol.DNP3
 {
@@ -43,7 +43,7 @@ namespace Obledex.PLC.Common.Communication.Protocol.DNP3
 
         public byte                  Id                     { get; set; }
         public string                Name                   { get; set; }
-        public ProtocolType          ProtocolType           => PLC.ProjectFile.V0007.ProtocolType.PackedPro; //固定為PackedPro
+        public ProtocolType          ProtocolType           => PLC.ProjectFile.V0006.ProtocolType.PackedPro; //固定為PackedPro
         public ushort                MaxConnections         { get; }
         /// <summary>
         /// Derived from the list, so it always matches the sessions actually packed.

@@ -1,4 +1,4 @@
-using Obledex.PLC.ProjectFile.V0007;
+using Obledex.PLC.ProjectFile.V0006;
 using System;
 
 namespace Obledex.PLC.Common.Communication.Protocol.EIPNET

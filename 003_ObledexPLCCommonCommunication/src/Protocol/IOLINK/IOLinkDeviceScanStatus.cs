@@ -1,4 +1,4 @@
-using Obledex.PLC.Common.Define.Enum;
+using Obledex.PLC.Define.Enum;
 
 namespace Obledex.PLC.Common.Communication.Protocol.IOLINK
 {

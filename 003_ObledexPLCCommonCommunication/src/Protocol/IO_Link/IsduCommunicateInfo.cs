@@ -4,7 +4,7 @@ using Obledex.PLC.Common.Utility.Extension;
 using System;
 using System.IO;
 using System.Linq;
-using static Obledex.PLC.Define.Enum;
+using Obledex.PLC.Define.Enum;
 
 namespace Obledex.PLC.Common.Communication.Protocol.IO_Link
 {
@@ -29,7 +29,7 @@ namespace Obledex.PLC.Common.Communication.Protocol.IO_Link
         {
             this.IsduResult = new IsduResult();
 
-            this._isduRequestType = IsduRequestType.READ;
+            this._isduRequestType = IsduRequestType.E_ISDUREQ_READ;
             this.BID = bid;
             this.SID = sid;
             this.SlaveId = slaveId;
@@ -42,7 +42,7 @@ namespace Obledex.PLC.Common.Communication.Protocol.IO_Link
         {
             this.IsduResult = new IsduResult();
 
-            this._isduRequestType = IsduRequestType.WRITE;
+            this._isduRequestType = IsduRequestType.E_ISDUREQ_WRITE;
             this.BID = bid;
             this.SID = sid;
             this.SlaveId = slaveId;
@@ -66,12 +66,12 @@ namespace Obledex.PLC.Common.Communication.Protocol.IO_Link
             byte[] dataArray = null;
             switch (this._isduRequestType)
             {
-                case IsduRequestType.READ:
+                case IsduRequestType.E_ISDUREQ_READ:
                 dataArray = GetIsduReadRequest();
                 if (dataArray.Length != ISDU_REQUEST_NUMBEROFBYTE) return new MyResult<byte[]>() { Result = false, ErrorMessage = $"Port {this.PortIndex + 1}，Isdu read request data array length is wrong." };
                 break;
 
-                case IsduRequestType.WRITE:
+                case IsduRequestType.E_ISDUREQ_WRITE:
                 dataArray = GetIsduWriteRequest();
                 // For a write the expected size is 8 plus the payload, e.g. 4 data bytes give 12.
                 if (dataArray.Length != (ISDU_REQUEST_NUMBEROFBYTE + this._dataArray.Length)) return new MyResult<byte[]>() { Result = false, ErrorMessage = $"Port {this.PortIndex + 1}，Isdu write request data array length is wrong." };
@@ -99,18 +99,18 @@ namespace Obledex.PLC.Common.Communication.Protocol.IO_Link
                     this.IsduResult.IsduAnswer = reader.ReadByte().ChangeToEnum<IsduCommunicateStatus>();
                     switch (this.IsduResult.IsduAnswer)
                     {
-                        case IsduCommunicateStatus.WriteSuccess:
-                        case IsduCommunicateStatus.DeviceBusy:
+                        case IsduCommunicateStatus.E_ISDUANS_WRITEPOS:
+                        case IsduCommunicateStatus.E_ISDUANS_NOREQ:
                         break;
 
-                        case IsduCommunicateStatus.DeviceError:
-                        case IsduCommunicateStatus.ErrorReturn:
+                        case IsduCommunicateStatus.E_ISDUANS_READNEG:
+                        case IsduCommunicateStatus.E_ISDUANS_WRITENEG:
                         // Error answers carry two error bytes between the answer and the checksum.
                         this.IsduResult.ErrorCode = reader.ReadByte();
                         this.IsduResult.AdditionalErrorCode = reader.ReadByte();
                         break;
 
-                        case IsduCommunicateStatus.ReadSuccess:
+                        case IsduCommunicateStatus.E_ISDUANS_READPOS:
                         // A NumberOfBytes below 5 gives a negative count, and ReadBytes throws
                         // ArgumentOutOfRangeException.
                         this.IsduResult.DataArray = reader.ReadBytes(this.IsduResult.NumberOfBytes - tmpTotalDataSize);

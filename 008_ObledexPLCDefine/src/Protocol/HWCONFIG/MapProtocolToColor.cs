@@ -1,5 +1,5 @@
 using Obledex.PLC.Define.Appearance;
-using Obledex.PLC.ProjectFile.V0007;
+using Obledex.PLC.ProjectFile.V0006;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -22,19 +22,19 @@ namespace Obledex.PLC.Define.Protocol.HWCONFIG
             _mapProtocolToDefaultColor = new Dictionary<ProtocolType, Color>()
             {
                 [ProtocolType.Modbus] = ColorDefine.COMMON_COLOR.PROTOCOL_MODBUS,
-                [ProtocolType.ModbusTcp] = ColorDefine.COMMON_COLOR.PROTOCOL_MODBUS_TCP,
-                [ProtocolType.EtherNetIp5] = ColorDefine.COMMON_COLOR.PROTOCOL_ETHERNETIP,
+                [ProtocolType.ModbusTCP] = ColorDefine.COMMON_COLOR.PROTOCOL_MODBUS_TCP,
+                [ProtocolType.EtherNetIp] = ColorDefine.COMMON_COLOR.PROTOCOL_ETHERNETIP,
                 [ProtocolType.DeviceNet] = ColorDefine.COMMON_COLOR.PROTOCOL_DEVICENET,
-                [ProtocolType.EtherCat] = ColorDefine.COMMON_COLOR.PROTOCOL_ETHERCAT,
-                [ProtocolType.CanOpen] = ColorDefine.COMMON_COLOR.PROTOCOL_CANOPEN,
-                [ProtocolType.IOLink] = ColorDefine.COMMON_COLOR.PROTOCOL_IOLINK
+                [ProtocolType.EtherCAT] = ColorDefine.COMMON_COLOR.PROTOCOL_ETHERCAT,
+                [ProtocolType.CANopen] = ColorDefine.COMMON_COLOR.PROTOCOL_CANOPEN,
+                [ProtocolType.IO_Link] = ColorDefine.COMMON_COLOR.PROTOCOL_IOLINK
             };
         }
 
         public static Color GetDefaultColorByProtocolType(ProtocolType protocolType)
         {
-            // None never has a colour, so it returns early before the lookup.
-            if (protocolType == ProtocolType.None)
+            // The unknown protocol never has a colour, so it returns early before the lookup.
+            if (protocolType == ProtocolType.ObledexHwConfig)
                 return Color.Empty;
 
             try

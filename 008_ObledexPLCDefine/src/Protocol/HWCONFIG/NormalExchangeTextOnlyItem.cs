@@ -65,7 +65,7 @@ namespace Obledex.PLC.Define.Protocol.HWCONFIG
             }
         }
 
-        public Obledex.PLC.ProjectFile.V0007.TagType TagType => Obledex.PLC.ProjectFile.V0007.TagType.Variable;
+        public Obledex.PLC.ProjectFile.V0006.TagType TagType => Obledex.PLC.ProjectFile.V0006.TagType.Hardware_Normal_Exchange;
         public string TagDataType { get; set; }
 
         public long TagLength { get; set; }

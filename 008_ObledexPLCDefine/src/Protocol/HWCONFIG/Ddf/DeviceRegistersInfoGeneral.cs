@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Obledex.PLC.ProjectFile.V0007;
+using Obledex.PLC.ProjectFile.V0006;
 
 namespace Obledex.PLC.Define.Protocol.HWCONFIG.Ddf
 {
