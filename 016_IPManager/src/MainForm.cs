@@ -72,6 +72,7 @@ namespace IPManager
             {
                 this.language = System.Threading.Thread.CurrentThread.CurrentUICulture.Name;
             }
+            this.uiCulture = this.language;
             // The culture is set before InitializeComponent so that the localized resources are
             // applied in that language.
             this.InitUICulture(this.language);
@@ -1047,7 +1048,7 @@ namespace IPManager
                     this.secondDNS = ini.ReadString("Vendor", "SecondDNS", "", 1024);
                 }
                 this.domainName = ini.ReadString("Vendor", "DomainName", "", 1024);
-                this.networkInterface = ini.ReadString("Vendor", "networkInterface", "", 1024);
+                this.networkInterface = ini.ReadString("Vendor", "NetworkInterface", "", 1024);
 
                 this.ReadMappingList(ini);
             }
