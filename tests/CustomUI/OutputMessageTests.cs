@@ -31,12 +31,13 @@ namespace Obledex.Tests.CustomUI
                     Log.Info("module added");
                     Log.Error("module lost\r\nretrying");
                     var tree = UiThread.Find<MyRestrictTreeList>(pane);
-                    UiThread.WaitFor(() => tree.VisibleNodesCount == 2, "the pane did not list the two entries");
+                    var bar = UiThread.Find<ToolStrip>(pane).Items;
+                    // The counts are written after the rows, from the reading thread.
+                    UiThread.WaitFor(() => tree.VisibleNodesCount == 2 && bar["barCheckItemError"].Text == "1 " + PLC.Language.Common.Error,
+                        "the pane did not list and count the two entries");
 
                     Assert.Equal(new[] { "module lost" + System.Environment.NewLine + "retrying", "module added" },
                         tree.Nodes.Select(n => n.GetDisplayText("treeListColumnDescription")));
-                    var bar = UiThread.Find<ToolStrip>(pane).Items;
-                    Assert.Equal("1 " + PLC.Language.Common.Error, bar["barCheckItemError"].Text);
 
                     bar["barCheckItemError"].PerformClick();
                     Assert.Equal(new[] { false, true }, tree.Nodes.Select(n => n.Visible));
