@@ -267,9 +267,16 @@ namespace Obledex.PLC.Common.Utility
             foreach (Process kp in Process.GetProcesses())
             {
                 // A substring match, so any process whose name contains the tool name counts as
-                // open.
-                if (kp.ProcessName.Contains(processName))
-                    return true;
+                // open. Under Mono the name is read only when asked, and a process that has exited
+                // since the listing throws: it is not open.
+                try
+                {
+                    if (kp.ProcessName.Contains(processName))
+                        return true;
+                }
+                catch (InvalidOperationException)
+                {
+                }
             }
 
             return false;

@@ -27,17 +27,21 @@ namespace Obledex.CheckOutCode
                 return;
             }
 
-            if (_hasLogDataTime)
+            // Output and error lines arrive on two threads at once, and the list takes one at a time.
+            lock (_receiveMsg)
             {
-                var value = "[" + (DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff")) + "]";
-                _receiveMsg.Add(value + msg + Environment.NewLine);
-            }
-            else
-            {
-                _receiveMsg.Add(msg + Environment.NewLine);
-            }
+                if (_hasLogDataTime)
+                {
+                    var value = "[" + (DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff")) + "]";
+                    _receiveMsg.Add(value + msg + Environment.NewLine);
+                }
+                else
+                {
+                    _receiveMsg.Add(msg + Environment.NewLine);
+                }
 
-            _notify?.Invoke(_receiveMsg[_receiveMsg.Count - 1]);
+                _notify?.Invoke(_receiveMsg[_receiveMsg.Count - 1]);
+            }
         }
 
         private static void DoSomething(object sender, DataReceivedEventArgs e)
