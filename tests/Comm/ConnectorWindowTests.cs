@@ -37,7 +37,7 @@ namespace Obledex.Tests.Comm
                 Assert.True(setup.Visible);
                 Find<Button>(setup, "btnOpen").PerformClick();
                 Assert.True(WaitFor(() => Find<TextBox>(setup, "txtConnectState").Text == "Connected"));
-                Assert.True(WaitFor(() => server.TunnelsCount == 1));
+                Assert.True(WaitFor(() => server.TunnelsCount == 1 && server.Tunnels[0] != null));
 
                 // Show Recorder Window, send a string from its sender pane: recorded as "Out".
                 list.ContextMenuStrip.Items[1].PerformClick();

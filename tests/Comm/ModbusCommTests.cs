@@ -84,7 +84,7 @@ namespace Obledex.Tests.Comm
                 session.PropertyChanged += (s, e) => monitor = session.IsMonitor;
                 session.StartMonitor(true);
                 Assert.True(monitor);
-                Assert.True(WaitFor(() => server.TunnelsCount == 1));
+                Assert.True(WaitFor(() => server.TunnelsCount == 1 && server.Tunnels[0] != null));
                 server.Tunnels[0].Send(new byte[] { 0, 1, 0, 0, 0, 3, 1, 3, 0 });
                 Assert.True(WaitFor(() => received == 1));
                 session.StopMonitor();

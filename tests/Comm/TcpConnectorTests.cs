@@ -63,7 +63,7 @@ namespace Obledex.Tests.Comm
             {
                 client.Open();
                 Assert.True(client.IsConnected);
-                Assert.True(WaitFor(() => server.TunnelsCount == 1));
+                Assert.True(WaitFor(() => server.TunnelsCount == 1 && server.Tunnels[0] != null));
                 server.Tunnels[0].Send(new byte[] { 1, 2, 3 });
                 byte[] data = new byte[0];
                 Assert.True(WaitFor(() => (data = client.Receive()).Length > 0));

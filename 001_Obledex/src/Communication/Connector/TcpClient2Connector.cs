@@ -53,16 +53,16 @@ namespace Obledex.Communication.Connector
                 thread.Join(timeout_milliseconds);
                 if (connected)
                 {
-                    // On success the worker has already finished, so Abort has nothing left to
-                    // stop.
-                    thread.Abort();
+                    // On success the worker is done or ending, so it is joined: Mono stops the
+                    // whole runtime when a thread is aborted while it ends.
+                    thread.Join();
                     return tcpClient;
                 }
                 else
                 {
                     if (exception != null)
                     {
-                        thread.Abort();
+                        thread.Join();
                         // The worker's own exception, already recorded there, is rethrown on the
                         // caller's thread.
                         throw exception;
@@ -387,8 +387,10 @@ namespace Obledex.Communication.Connector
             OnClosed(this, null);
 
             // This stops a receive thread still blocked in Read. When Close is called from
-            // ReceiveLoop itself, it aborts that same thread.
-            if (thrReceiveLoop != null && thrReceiveLoop.IsAlive) thrReceiveLoop.Abort();
+            // ReceiveLoop itself, it aborts that same thread. Another receive thread that ends by
+            // itself once the stream is closed is let end: Mono stops the whole runtime when a
+            // thread is aborted while it ends.
+            if (thrReceiveLoop != null && thrReceiveLoop.IsAlive && (thrReceiveLoop == Thread.CurrentThread || !thrReceiveLoop.Join(1000))) thrReceiveLoop.Abort();
         }
 
         #endregion

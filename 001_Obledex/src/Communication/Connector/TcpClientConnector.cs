@@ -277,14 +277,16 @@ namespace Obledex.Communication.Connector
                 // The wait lasts at most the timeout. The worker sets connected or exception, and
                 // both flags are read only after Join returns or times out.
                 thread.Join(timeout_milliseconds);
+                // A worker that set its flag is done or ending, so it is joined: Mono stops the
+                // whole runtime when a thread is aborted while it ends.
                 if (connected)
                 {
-                    thread.Abort();
+                    thread.Join();
                     return tcpClient;
                 }
                 if (exception != null)
                 {
-                    thread.Abort();
+                    thread.Join();
                     throw exception;
                 }
                 else

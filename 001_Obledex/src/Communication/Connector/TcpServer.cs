@@ -166,8 +166,10 @@ namespace Obledex.Communication.Connector
                 tcpServers.Remove(this);
 
                 // Every failure during disposal is swallowed, so a partly disposed server gives no
-                // error.
-                autoListenThread.Abort();
+                // error. The stopped listener ends the listen thread by itself; it is aborted only
+                // if it does not end in time, as Mono stops the whole runtime when a thread is
+                // aborted while it ends.
+                if (!autoListenThread.Join(1000)) autoListenThread.Abort();
             }
             catch (System.Exception) { }
         }
@@ -204,9 +206,9 @@ namespace Obledex.Communication.Connector
                     try
                     {
                         // The listener is stopped first so that the blocked AcceptSocket returns,
-                        // and only then is the thread aborted.
+                        // and only then is the thread aborted, if it has not ended by then.
                         tcpListener.Stop();
-                        autoListenThread.Abort();
+                        if (!autoListenThread.Join(1000)) autoListenThread.Abort();
                     }
                     catch { }
                 }

@@ -247,8 +247,10 @@ namespace Obledex.Communication.Connector
                     {
                         // Abort happens only while loopReceiveFlag is still set. The receive
                         // thread clears the flag before it calls Dispose itself, so it is never
-                        // aborted from its own call.
-                        thrAutoReciveThread.Abort();
+                        // aborted from its own call. A thread that ends by itself on the closed
+                        // socket is let end: Mono stops the whole runtime when a thread is
+                        // aborted while it ends.
+                        if (thrAutoReciveThread == Thread.CurrentThread || !thrAutoReciveThread.Join(1000)) thrAutoReciveThread.Abort();
                     }
                 }
 
