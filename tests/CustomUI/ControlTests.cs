@@ -8,10 +8,12 @@ using DevExpress.XtraBars.Docking;
 using DevExpress.XtraBars.Docking2010;
 using DevExpress.XtraBars.Localization;
 using DevExpress.XtraEditors;
+using DevExpress.XtraSplashScreen;
 using Obledex.PLC.Common.CustomUI;
 using Obledex.PLC.Common.CustomUI.Appearance;
 using Obledex.PLC.Common.CustomUI.Language;
 using Obledex.PLC.Define.Appearance;
+using EnvironmentSettingThemeStyle = Obledex.PLC.Define.Enum.EnvironmentSettingThemeStyle;
 using Xunit;
 using Common = Obledex.PLC.Language.Common;
 
@@ -131,6 +133,29 @@ namespace Obledex.Tests.CustomUI
                 var panel = new MyDockManager(form).AddPanel(DockingStyle.Left);
                 Assert.Same(form, panel.Parent);
                 Assert.Equal(DockStyle.Left, panel.Dock);
+                form.Close();
+            });
+        }
+
+        [Theory]
+        [InlineData(EnvironmentSettingThemeStyle.Dark, 255)]
+        [InlineData(EnvironmentSettingThemeStyle.Light, 0)]
+        public void OverlayWritesItsMessageWhiteOnlyInTheDarkTheme(EnvironmentSettingThemeStyle theme, int textLevel)
+        {
+            UiThread.Run(() =>
+            {
+                var form = new Form { Size = new Size(400, 300) };
+                form.Show();
+                MyOverlayWindowPainter.GetThemeStyle = () => theme;
+                var overlay = (Form)SplashScreenManager.ShowOverlayForm(form, new OverlayWindowOptions(Color.DimGray, new MyOverlayWindowPainter("Connecting to the PLC...")));
+                var image = new Bitmap(overlay.Width, overlay.Height);
+                overlay.DrawToBitmap(image, new Rectangle(Point.Empty, image.Size));
+                var text = Color.FromArgb(textLevel, textLevel, textLevel).ToArgb();
+                var other = Color.FromArgb(255 - textLevel, 255 - textLevel, 255 - textLevel).ToArgb();
+                var pixels = Enumerable.Range(0, image.Width * image.Height).Select(i => image.GetPixel(i % image.Width, i / image.Width).ToArgb()).ToList();
+                Assert.Contains(text, pixels);
+                Assert.DoesNotContain(other, pixels);
+                SplashScreenManager.CloseOverlayForm((IOverlaySplashScreenHandle)overlay);
                 form.Close();
             });
         }
