@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using Obledex.PLC.Common.Communication.Connector;
 using Obledex.PLC.Common.Communication.ConnectorSource;
 using Obledex.PLC.Common.Communication.Protocol.Modbus;
@@ -58,6 +60,31 @@ namespace Obledex.Tests.PlcComm
                 var error = Assert.ThrowsAny<Exception>(() => link.SendAndReceive(new byte[] { 1, 3, 0, 0, 0, 1 }));
                 Assert.Equal("Communication manager error: Cannot connect to the device at the given address", error.Message);
                 Assert.Equal(error.Message, link.GetLastError());
+                link.Close();
+            }
+            finally
+            {
+                service.Stop();
+            }
+        }
+
+        [Fact]
+        public void ReportsNoResponseWhenTheServiceClosesTheConnection()
+        {
+            // A service that takes one frame and then drops the link without an answer.
+            var service = new TcpListener(IPAddress.Loopback, 8895);
+            service.Start();
+            service.AcceptTcpClientAsync().ContinueWith(accepted =>
+            {
+                using (var client = accepted.Result)
+                    client.GetStream().Read(new byte[1500], 0, 1500);
+            });
+            try
+            {
+                var link = new COMMGR(1, Loopback, 502);
+                link.Open();
+                var error = Assert.ThrowsAny<Exception>(() => link.SendAndReceive(new byte[] { 1, 3, 0, 0, 0, 1 }));
+                Assert.Equal("No response from the communication manager", error.Message);
                 link.Close();
             }
             finally

@@ -442,13 +442,13 @@ namespace Obledex.PLC.Common.Communication.Connector
         {
             lastErrorMsg = string.Empty;
 
-            // An empty array means the service sent nothing.
-            if (dataArray == null || dataArray.Length < 1)
+            // No byte read means the service sent nothing (it closed the connection).
+            if (dataArray == null || dataLen < 1)
             {
                 lastErrorMsg = CommgrLanguage.NoResponseFromCommgr;
                 return false;
             }
-            if (dataArray.Length < 2)
+            if (dataLen < 2)
             {
                 lastErrorMsg = CommgrLanguage.NotEnoughData;
                 return false;
