@@ -34,9 +34,9 @@ namespace Obledex.PLC.Common.Logger
         static DefaultLogger()
         {
             FileTarget target = LOGGER.Factory.Configuration.FindTargetByName(TARGET_NAME) as FileTarget;
-            // Captures the configured file name, rendered to a full path (the config may use
-            // ${basedir}), before any directory change, so ChangeDirectory can restore it later.
-            DEFAULT_LOG_FILE_PATH = target.FileName.Render(LogEventInfo.CreateNullEvent());
+            // Captures the configured file name text before any directory change, so
+            // ChangeDirectory can restore it later.
+            DEFAULT_LOG_FILE_PATH = (target.FileName as SimpleLayout).Text;
             // Assigned last so the default path is set before any caller can reach the instance.
             Instance = new DefaultLogger();
         }

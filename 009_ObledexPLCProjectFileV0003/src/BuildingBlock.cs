@@ -67,7 +67,7 @@ namespace Obledex.PLC.ProjectFile.V0003
 
         /// <summary>
         /// True exactly for the state Reset leaves. Protocol counts as default only when it is
-        /// DeltaHwConfig, matching the property initializer.
+        /// ObledexHwConfig, matching the property initializer.
         /// </summary>
         public bool AllDefault()
         {

@@ -93,7 +93,7 @@ namespace Obledex.PLC.ProjectFile.V0004
             this.Protocol = element.Protocol;
         }
         /// <summary>
-        /// DeltaHwConfig counts as the unset protocol; it must stay in step with the property
+        /// ObledexHwConfig counts as the unset protocol; it must stay in step with the property
         /// initializer and Reset.
         /// </summary>
         public bool AllDefault()

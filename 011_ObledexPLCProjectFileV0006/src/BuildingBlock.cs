@@ -102,7 +102,7 @@ namespace Obledex.PLC.ProjectFile.V0006
 
         /// <summary>
         /// True only for the exact state Reset and the initializer produce. Protocol must be
-        /// DeltaHwConfig, not the enum's zero value.
+        /// ObledexHwConfig.
         /// </summary>
         public bool AllDefault()
         {

@@ -72,10 +72,10 @@ namespace IPManager
             {
                 this.language = System.Threading.Thread.CurrentThread.CurrentUICulture.Name;
             }
-            this.uiCulture = this.language;
             // The culture is set before InitializeComponent so that the localized resources are
             // applied in that language.
             this.InitUICulture(this.language);
+            this.uiCulture = System.Threading.Thread.CurrentThread.CurrentUICulture.Name;
             InitializeComponent();
 
             String s = MultiLanguage.GetString("Manager", "startServer");

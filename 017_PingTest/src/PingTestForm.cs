@@ -199,13 +199,13 @@ namespace PingTest
                         }
                     }
                 }
-                else if (string.IsNullOrWhiteSpace(ipEdit_From.Text) || string.IsNullOrWhiteSpace(ipEdit_To.Text))
+                else if (string.IsNullOrWhiteSpace(ipEdit_From.Text) || string.IsNullOrWhiteSpace(ipEdit_From.Text))
                 {
-                    MessageBox.Show(GetResourcesString("ERROR_MESSAGE_2"));
+                    GetResourcesString("ERROR_MESSAGE_2");
                 }
                 else
                 {
-                    MessageBox.Show(GetResourcesString("ERROR_MESSAGE_3"));
+                    GetResourcesString("ERROR_MESSAGE_3");
                 }
             }
             #endregion

@@ -77,7 +77,7 @@ namespace Obledex.Stubs
         }
 
         /// <summary>Answers one frame of the COMMGR link.</summary>
-        public byte[] Answer(byte[] frame)
+        private byte[] Answer(byte[] frame)
         {
             if (frame.Length < 2) return Error(0, 0x08);
             ushort function = (ushort)((frame[0] << 8) | frame[1]);

@@ -20,7 +20,7 @@ namespace Obledex.Stubs
 {
     public class EzConfigDevice
     {
-        public const ushort WrongPassword = 0x0100;
+        private const ushort WrongPassword = 0x0100;
         private const int HeaderSize = 36, FrameSize = 64;
         private UdpClient udpClient;
 
@@ -32,12 +32,12 @@ namespace Obledex.Stubs
             SetAddress(40, "255.255.255.0");
         }
 
-        public byte[] Mac { get; }
+        private byte[] Mac { get; }
 
         public byte[] Password { get; set; } = Encoding.ASCII.GetBytes("1234");
 
         /// <summary>The device's settings as a basic frame (the passwords are not kept here).</summary>
-        public byte[] Frame { get; } = new byte[FrameSize];
+        private byte[] Frame { get; } = new byte[FrameSize];
 
         public string IpAddress => new IPAddress(Frame.Skip(36).Take(4).ToArray()).ToString();
 
@@ -71,7 +71,7 @@ namespace Obledex.Stubs
         }
 
         /// <summary>Answers one request, or null when it is not for this device.</summary>
-        public byte[] Answer(byte[] request)
+        private byte[] Answer(byte[] request)
         {
             if (request.Length < HeaderSize) return null;
             var kind = (PacketKind)((request[8] << 8) | request[9]);

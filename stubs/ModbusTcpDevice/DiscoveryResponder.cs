@@ -1,6 +1,6 @@
-// Stand-in for the devices that answer the LAN discovery of IPScanViewFunction: listens on UDP
-// (port 502 by default) on loopback and answers a Modbus TCP framed read device identification
-// request (0x2B/0x0E) with the identification of its ModbusTcpDevice, sent back to the asker.
+// Stand-in for the devices that answer the LAN discovery of IPScanViewFunction: listens on a UDP
+// port and answers a Modbus TCP framed read device identification request (0x2B/0x0E) from a
+// loopback asker with the identification of its ModbusTcpDevice, sent back to the asker.
 using System;
 using System.Net;
 using System.Net.Sockets;
@@ -21,10 +21,10 @@ namespace Obledex.Stubs
         /// <summary>Datagrams answered so far.</summary>
         public int Answered { get; private set; }
 
-        /// <summary>Listens on 127.0.0.1:port, or on every loopback address when listenAll (for 127.0.0.255).</summary>
-        public void Start(int port = 502, bool listenAll = false)
+        /// <summary>Listens on every address of this machine (for the 127.0.0.255 broadcast).</summary>
+        public void Start(int port)
         {
-            udpClient = new UdpClient(new IPEndPoint(listenAll ? IPAddress.Any : IPAddress.Loopback, port));
+            udpClient = new UdpClient(new IPEndPoint(IPAddress.Any, port));
             new Thread(ReceiveLoop) { IsBackground = true }.Start();
         }
 

@@ -23,10 +23,10 @@ namespace Obledex.Stubs
 
         public ushort[] Registers { get; }
 
-        public byte UnitId { get; set; }
+        public byte UnitId { get; }
 
         /// <summary>Identification objects by object id (0 vendor, 1 product code, 2 revision, 0x80 MAC).</summary>
-        public Dictionary<byte, string> Objects { get; } = new Dictionary<byte, string>
+        private Dictionary<byte, string> Objects { get; } = new Dictionary<byte, string>
         {
             { 0x00, "Obledex" }, { 0x01, "MTD-1" }, { 0x02, "1.00" }, { 0x80, "02-00-00-00-00-01" }
         };
@@ -102,7 +102,7 @@ namespace Obledex.Stubs
         }
 
         /// <summary>Answers one request (unit id + PDU) with unit id + PDU.</summary>
-        public byte[] Process(byte[] frame)
+        private byte[] Process(byte[] frame)
         {
             if (frame.Length < 2) return Exception(0, 1);
             byte function = frame[1];

@@ -17,7 +17,7 @@ namespace Obledex.Stubs
             if (udpPort > 0)
             {
                 responder = new DiscoveryResponder(device);
-                responder.Start(udpPort, true);
+                responder.Start(udpPort);
             }
             Console.WriteLine("Modbus TCP device on 127.0.0.1:{0}, unit {1}{2}; stop with Ctrl+C",
                 device.Port, device.UnitId, responder == null ? "" : ", discovery on UDP " + udpPort);

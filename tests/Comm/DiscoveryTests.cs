@@ -16,7 +16,7 @@ namespace Obledex.Tests.Comm
         {
             var device = new ModbusTcpDevice();
             var responder = new DiscoveryResponder(device);
-            responder.Start(502, true);
+            responder.Start(502);
             try
             {
                 var scan = new IPScanViewFunction();

@@ -65,7 +65,7 @@ namespace Obledex.Tests.PlcComm
         public void OverUdpBroadcastGetsTheIdentificationOfTheDevice()
         {
             var responder = new DiscoveryResponder(new ModbusTcpDevice());
-            responder.Start(20502, true);
+            responder.Start(20502);
             var master = ModbusMaster.GetModbusUDPBroadcast(1, "127.255.255.255", 20502, 500);
             try
             {

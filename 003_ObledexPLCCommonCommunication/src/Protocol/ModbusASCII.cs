@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Text;
+using Obledex.PLC.Common.Utility;
 
 namespace Obledex.PLC.Common.Communication.Protocol
 {
@@ -43,7 +44,7 @@ namespace Obledex.PLC.Common.Communication.Protocol
             var hex = text.Substring(start + 1, end - start - 1);
             if (hex.Length < 4 || hex.Length % 2 != 0 || !hex.All(Uri.IsHexDigit))
                 return ResultType.ErrorData;
-            var data = Enumerable.Range(0, hex.Length / 2).Select(i => Convert.ToByte(hex.Substring(i * 2, 2), 16)).ToArray();
+            var data = DataConvert.HexStringToByteArray(hex);
             if ((byte)data.Sum(x => x) != 0)
                 return ResultType.ErrorData;
 

@@ -31,19 +31,12 @@ namespace Obledex.PLC.Common.Utility.Extension
         }
 
         /// <summary>
-        /// Reads without type names and ignores what T lacks, e.g. to look at a file's version
+        /// Reads without type names and skips what does not fit, e.g. to look at a file's version
         /// before choosing the type that reads it (with object or dynamic, a JObject).
         /// </summary>
         public static T DeserializeObjectByLoose<T>(this string json)
         {
-            var settings = new JsonSerializerSettings
-            {
-                TypeNameHandling = TypeNameHandling.None,
-                MissingMemberHandling = MissingMemberHandling.Ignore,
-                Error = (sender, args) => args.ErrorContext.Handled = true,
-            };
-            settings.Converters.Add(new VersionConverter());
-            return JsonConvert.DeserializeObject<T>(json, settings);
+            return JsonConvert.DeserializeObject<T>(json, new JsonSerializerSettings { Error = (sender, args) => args.ErrorContext.Handled = true });
         }
     }
 }

@@ -23,11 +23,6 @@ namespace Obledex.PLC.Common.Utility.Extension
             return (value >> 24) | ((value >> 8) & 0xFF00) | ((value << 8) & 0xFF0000) | (value << 24);
         }
 
-        public static int ReverseBytes(this int value)
-        {
-            return (int)((uint)value).ReverseBytes();
-        }
-
         public static string ToIpAddressString(this uint ipAddress)
         {
             return $"{ipAddress >> 24}.{(ipAddress >> 16) & 0xFF}.{(ipAddress >> 8) & 0xFF}.{ipAddress & 0xFF}";

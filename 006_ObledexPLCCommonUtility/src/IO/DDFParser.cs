@@ -863,7 +863,7 @@ namespace Obledex.PLC.Common.Utility.IO
                 var ret = GetDeviceDataPath(ref ddfPath);
                 if (ret > 0)
                 {
-                    path = Path.Combine(ddfPath, "DDF", deviceTypeCode.Replace('\\', Path.DirectorySeparatorChar));
+                    path = ddfPath + "DDF" + Path.DirectorySeparatorChar + deviceTypeCode.Replace('\\', Path.DirectorySeparatorChar);
                     return SUCCESS_RC;
                 }
                 else

@@ -14,19 +14,14 @@ namespace Obledex.Collections
             this.capacity = capacity;
         }
 
-        public int Capacity { get { return capacity; } }
-
         protected override void InsertItem(int index, T item)
         {
-            lock (Items)
+            if (Count >= capacity)
             {
-                if (Count >= capacity)
-                {
-                    base.RemoveItem(0);
-                    index = System.Math.Min(index, Count);
-                }
-                base.InsertItem(index, item);
+                base.RemoveItem(0);
+                index = System.Math.Min(index, Count);
             }
+            base.InsertItem(index, item);
         }
     }
 }

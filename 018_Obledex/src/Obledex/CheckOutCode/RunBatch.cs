@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Runtime.CompilerServices;
 
 namespace Obledex.CheckOutCode
 {
@@ -19,6 +20,8 @@ namespace Obledex.CheckOutCode
         private static bool _hasLogDataTime = true;
         private static Action<string> _notify = null;
 
+        // Output and error lines arrive on two threads at once, and the list takes one at a time.
+        [MethodImpl(MethodImplOptions.Synchronized)]
         private static void LogData(string msg)
         {
             // Redirected streams deliver null at their end, and blank lines are dropped as well.
@@ -27,21 +30,16 @@ namespace Obledex.CheckOutCode
                 return;
             }
 
-            // Output and error lines arrive on two threads at once, and the list takes one at a time.
-            lock (_receiveMsg)
+            if (_hasLogDataTime)
             {
-                if (_hasLogDataTime)
-                {
-                    var value = "[" + (DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff")) + "]";
-                    _receiveMsg.Add(value + msg + Environment.NewLine);
-                }
-                else
-                {
-                    _receiveMsg.Add(msg + Environment.NewLine);
-                }
-
-                _notify?.Invoke(_receiveMsg[_receiveMsg.Count - 1]);
+                var value = "[" + (DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff")) + "]";
+                _receiveMsg.Add(value + msg + Environment.NewLine);
             }
+            else
+            {
+                _receiveMsg.Add(msg + Environment.NewLine);
+            }
+            _notify?.Invoke(_receiveMsg[_receiveMsg.Count - 1]);
         }
 
         private static void DoSomething(object sender, DataReceivedEventArgs e)

@@ -1,6 +1,6 @@
 using Obledex.PLC.Common.Utility.Extension;
 using Obledex.PLC.Define.Enum;
-using Obledex.PLC.ProjectFile.V0006;
+using Obledex.PLC.ProjectFile.V0007;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Obledex.PLC.Define.Enum;
-using Obledex.PLC.ProjectFile.V0006;
+using Obledex.PLC.ProjectFile.V0007;
 
 namespace Obledex.PLC.Define.Protocol.HWCONFIG.Ddf;
 

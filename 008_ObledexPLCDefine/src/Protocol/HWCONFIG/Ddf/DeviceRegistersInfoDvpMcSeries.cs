@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 
 using Obledex.PLC.Define.Enum;
-using Obledex.PLC.ProjectFile.V0006;
+using Obledex.PLC.ProjectFile.V0007;
 
 
 #pragma warning disable CA1707

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Obledex.PLC.ProjectFile.V0006;
+using Obledex.PLC.ProjectFile.V0007;
 
 namespace Obledex.PLC.Define.Protocol.HWCONFIG.Ddf
 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using Obledex.PLC.Common.Utility.Extension;
-using Obledex.PLC.ProjectFile.V0006;
+using Obledex.PLC.ProjectFile.V0007;
 using EnumDataUnit = Obledex.PLC.Define.Enum.DataUnit;
 
 
@@ -155,7 +155,7 @@ namespace Obledex.PLC.Define.Protocol.HWCONFIG.Ddf
         /// Picks the Modbus function code for one data exchange row. Synchronous read/write takes
         /// priority over the row type, then read rows and write rows are handled separately.
         /// </summary>
-        public override ushort GetFunctionCodeSendToSlave(Obledex.PLC.ProjectFile.V0006.DeviceType masterDeviceType, bool isSyncReadWrite,
+        public override ushort GetFunctionCodeSendToSlave(Obledex.PLC.ProjectFile.V0007.DeviceType masterDeviceType, bool isSyncReadWrite,
             Enum.RegisterType remoteRegisterType,
             DataExchangeInfoRowTypeOptions rowType, uint modbusAddress, uint remoteAddressInteger,
             uint quantity)

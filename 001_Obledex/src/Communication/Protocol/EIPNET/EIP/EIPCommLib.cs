@@ -25,7 +25,6 @@ namespace Obledex.Communication.Protocol.EIPNET.EIP
     /// </summary>
     public class EncapsReply
     {
-        public ushort Command;
         public uint SessionHandle;
         public uint Status;
         public byte[] EncapsData;
@@ -224,7 +223,6 @@ namespace Obledex.Communication.Protocol.EIPNET.EIP
                 stream.Write(data, 0, data.Length);
                 byte[] replyHeader = ReadExactly(stream, 24);
                 EncapsReply reply = new EncapsReply();
-                reply.Command = BitConverter.ToUInt16(replyHeader, 0);
                 reply.SessionHandle = BitConverter.ToUInt32(replyHeader, 4);
                 reply.Status = BitConverter.ToUInt32(replyHeader, 8);
                 reply.EncapsData = ReadExactly(stream, BitConverter.ToUInt16(replyHeader, 2));
