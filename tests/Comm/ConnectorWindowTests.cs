@@ -6,14 +6,13 @@ using Obledex.Communication.Connector;
 using Obledex.Interface;
 using Xunit;
 using static Obledex.Tests.Comm.CommTestHelpers;
+using static Obledex.Tests.CustomUI.UiThread;
 
 namespace Obledex.Tests.Comm
 {
     /// <summary>The connector dialogs under Xvfb, opened and clicked as a calling program would.</summary>
     public class ConnectorWindowTests
     {
-        private static T Find<T>(Control form, string name) where T : Control => (T)form.Controls.Find(name, true).Single();
-
         [Fact]
         public void ManagerListsConnectorsAndOpensSetupAndRecorderWindows()
         {

@@ -1,6 +1,4 @@
 using System.Linq;
-using System.Net.NetworkInformation;
-using System.Net.Sockets;
 using Obledex.Communication.Application;
 using Obledex.Communication.Protocol;
 using Obledex.Stubs;
@@ -41,14 +39,10 @@ namespace Obledex.Tests.Comm
         public void NetworkCardListHoldsEachIPv4AddressOfTheEthernetCards()
         {
             CommunicationFunction.LocalNetIntf_Search();
-            var expected = NetworkInterface.GetAllNetworkInterfaces()
-                .Where(n => n.NetworkInterfaceType == NetworkInterfaceType.Ethernet)
-                .SelectMany(n => n.GetIPProperties().UnicastAddresses)
-                .Where(a => a.Address.AddressFamily == AddressFamily.InterNetwork)
-                .Select(a => a.Address.ToString()).ToList();
             var listed = Enumerable.Range(0, CommunicationFunction.GetNetIntfNum)
                 .Select(i => CommunicationFunction.GetNetIntfInfo[i, CommunicationFunction.IP_ADDRESS]).ToList();
-            Assert.Equal(expected, listed);
+            // The test namespace (.ci/netns): veth0 10.77.0.1 and veth1 10.77.0.2.
+            Assert.Equal(new[] { "10.77.0.1", "10.77.0.2" }, listed.OrderBy(a => a));
             Assert.DoesNotContain("127.0.0.1", listed);
         }
     }

@@ -12,9 +12,7 @@ namespace Obledex.Tests.Comm
 {
     public class FileFormatTests : IDisposable
     {
-        private readonly string dir = Path.Combine(Path.GetTempPath(), "CommTests" + Guid.NewGuid().ToString("N"));
-
-        public FileFormatTests() { Directory.CreateDirectory(dir); }
+        private readonly string dir = ProgramRunner.TempDir();
 
         public void Dispose() { Directory.Delete(dir, true); }
 

@@ -19,7 +19,6 @@ using Common = Obledex.PLC.Language.Common;
 
 namespace Obledex.Tests.CustomUI
 {
-    [Collection("CustomUI")]
     public class ControlTests
     {
         private sealed class RestoredForm : MyRestoreXtraForm

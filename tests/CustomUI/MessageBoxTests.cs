@@ -9,7 +9,6 @@ using Xunit;
 
 namespace Obledex.Tests.CustomUI
 {
-    [Collection("CustomUI")]
     public class MessageBoxTests
     {
         /// <summary>As a program using the service would write it; its boxes open on the calling thread.</summary>

@@ -1,4 +1,3 @@
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -8,14 +7,12 @@ using Xunit;
 
 namespace Obledex.Tests.CustomUI
 {
-    [Collection("CustomUI")]
     public class OutputMessageTests
     {
         [Fact]
         public void PaneListsLoggedEntriesNewestFirstFiltersByLevelAndClears()
         {
-            var folder = Path.Combine(Path.GetTempPath(), "customui-log-" + Process.GetCurrentProcess().Id);
-            Directory.CreateDirectory(folder);
+            var folder = ProgramRunner.TempDir();
             var file = Path.Combine(folder, DefaultLogger.FILE_NAME);
             UiThread.Run(() =>
             {

@@ -1,18 +1,13 @@
 using System;
-using System.Diagnostics;
 using System.Linq;
 using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
+using Obledex.Tests.Comm;
 using Xunit;
 
 namespace Obledex.Tests.CustomUI
 {
-    [CollectionDefinition("CustomUI")]
-    public class CustomUICollection
-    {
-    }
-
     /// <summary>
     /// Runs a test's UI code on an STA thread of its own, as a Windows Forms program does. A dialog that opens
     /// on that thread is handed to the test from a timer, which presses its button as a user would.
@@ -64,15 +59,6 @@ namespace Obledex.Tests.CustomUI
             root.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
 
         /// <summary>Pumps messages until the condition holds, or fails after ten seconds.</summary>
-        public static void WaitFor(Func<bool> condition, string what)
-        {
-            var watch = Stopwatch.StartNew();
-            while (!condition())
-            {
-                Assert.True(watch.ElapsedMilliseconds < 10000, what);
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-        }
+        public static void WaitFor(Func<bool> condition, string what) => Assert.True(CommTestHelpers.WaitFor(condition, 10000), what);
     }
 }

@@ -14,7 +14,7 @@ namespace Obledex.Tests.Foundation
         [Fact]
         public void CommgrSetInfoReadsDriverInfoFromTheUsersConfigFolder()
         {
-            var config = FoundationTestHelpers.TempDir();
+            var config = ProgramRunner.TempDir();
             var old = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", config);
             try
@@ -59,7 +59,7 @@ namespace Obledex.Tests.Foundation
         [Fact]
         public void DdfParserDecodesAndQueriesADeviceDataFile()
         {
-            var root = FoundationTestHelpers.TempDir() + Path.DirectorySeparatorChar;
+            var root = ProgramRunner.TempDir() + Path.DirectorySeparatorChar;
             using (FoundationTestHelpers.MachineKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\APP Paths\ISPDeviceData", "Path", root))
             {
                 var parser = DDFParser.Instance;
@@ -92,7 +92,7 @@ namespace Obledex.Tests.Foundation
         [Fact]
         public void ExternalExecuteFindsAndStartsAnInstalledToolFromTheRegistry()
         {
-            var dir = FoundationTestHelpers.TempDir();
+            var dir = ProgramRunner.TempDir();
             Assert.False(ExternalExecute.IsInstalled(ExternalExecute.Soft.ECAT_BUILDER));
             using (FoundationTestHelpers.MachineKey(@"Software\MicroSoft\Windows\CurrentVersion\App Paths\ECATBuilder.exe", "Path", dir))
             {

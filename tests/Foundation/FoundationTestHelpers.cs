@@ -1,18 +1,10 @@
 using System;
-using System.IO;
 using Microsoft.Win32;
 
 namespace Obledex.Tests.Foundation
 {
     internal static class FoundationTestHelpers
     {
-        public static string TempDir()
-        {
-            var dir = Path.Combine(Path.GetTempPath(), "obledex-foundation-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            return dir;
-        }
-
         /// <summary>Sets one value of an HKLM key (Mono's file store) for the length of a test.</summary>
         public static IDisposable MachineKey(string key, string name, string value)
         {

@@ -13,7 +13,7 @@ namespace Obledex.Tests.Foundation
         [Fact]
         public void LogLineReadsBackInTheOutputPaneFieldLayout()
         {
-            var dir = Path.Combine(Path.GetTempPath(), "obledex-log-" + Guid.NewGuid().ToString("N"));
+            var dir = ProgramRunner.TempDir();
             Log.ChangeDirectory(dir);
             try
             {

@@ -81,7 +81,7 @@ namespace Obledex.Tests.Foundation
         [Fact]
         public void IniWritesSavesAndReadsBackWithDefaultsForMissingKeys()
         {
-            var path = Path.Combine(FoundationTestHelpers.TempDir(), "sub", "a.ini");
+            var path = Path.Combine(ProgramRunner.TempDir(), "sub", "a.ini");
             var ini = new Ini(path);
             Assert.False(ini.IsFileLoaded);
             ini.WriteInteger("Main", "Count", 7);
@@ -165,7 +165,7 @@ namespace Obledex.Tests.Foundation
         [Fact]
         public void DirectoryCopyAndRoboCopyMirrorAFolder()
         {
-            var root = FoundationTestHelpers.TempDir();
+            var root = ProgramRunner.TempDir();
             var source = Path.Combine(root, "src");
             Path.Combine(source, "sub", "a.txt").WriteTextWheneverDirectoryExistsOrNot("A");
             File.WriteAllText(Path.Combine(source, "b.txt"), "B");

@@ -9,6 +9,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using global::IPManager;
+using Obledex.Tests.CustomUI;
 using Xunit;
 
 namespace Obledex.Tests.IPManager
@@ -116,11 +117,9 @@ namespace Obledex.Tests.IPManager
             return c.Text + " " + text + " " + string.Join(" ", c.Controls.Cast<Control>().Select(Describe));
         }
 
-        private static Action<Form> Press(string text) => f => All(f).OfType<Button>().First(b => b.Text.Replace("&", "") == text).PerformClick();
+        private static Action<Form> Press(string text) => f => UiThread.Descendants(f).OfType<Button>().First(b => b.Text.Replace("&", "") == text).PerformClick();
 
         private static readonly Action<Form> Ok = f => f.Close();
-
-        private static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
 
         private static Action<Form> Entry(string mac, string ip, string port = "1") => f =>
         {
@@ -134,8 +133,8 @@ namespace Obledex.Tests.IPManager
         /// <summary>Types a path into a file dialog and presses its Open/Save button.</summary>
         private static Action<Form> FileName(string path) => f =>
         {
-            All(f).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
-            All(f).OfType<Button>().First(b => b.Text.Replace("&", "") == "Open" || b.Text.Replace("&", "") == "Save").PerformClick();
+            UiThread.Descendants(f).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+            UiThread.Descendants(f).OfType<Button>().First(b => b.Text.Replace("&", "") == "Open" || b.Text.Replace("&", "") == "Save").PerformClick();
         };
 
         private void AddRow(string mac, string ip) => Click("newBtn", Entry(mac, ip));

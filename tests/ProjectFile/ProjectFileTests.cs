@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using Obledex.PLC.Common.Utility;
 using Obledex.PLC.Common.Utility.Extension;
-using Obledex.PLC.Common.Utility.IO;
 using Obledex.PLC.Language;
 using Obledex.PLC.ProjectFile.Setting;
 using Xunit;
@@ -18,7 +17,7 @@ namespace Obledex.Tests.ProjectFile
     /// <summary>Project files (.hwc, .tag, EtherCAT JSON) written by each version's own save, then read by the newest.</summary>
     public class ProjectFileTests : IDisposable
     {
-        private readonly string _dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "obledex-pf-" + Guid.NewGuid().ToString("N"))).FullName;
+        private readonly string _dir = ProgramRunner.TempDir();
 
         public void Dispose() => Directory.Delete(_dir, true);
 
@@ -131,10 +130,8 @@ namespace Obledex.Tests.ProjectFile
             var project = new V8.ProjectStructure { Name = "Line8", Version = new Version(2, 0) };
             project.Stations.Add(new V8.ProjectStation { MasterNode = new V8.ProjectNode { Name = "CPU" } });
             string hwc = Write("Line8.hwc", project.GetSerializeProjectString());
-            // The checksum is the CRC of the text without the CheckSum and Edited keys.
-            string tag = Write("Line8.tag", TagText(""));
-            int crc = (int)Encoding.Default.GetBytes(new Ini(tag).GetFullText()).ToList().CalculateCRCCheckSum();
-            Write("Line8.tag", TagText("CheckSum=" + crc + "\r\nEdited=1\r\n"));
+            // CRC-16 of the text without the CheckSum and Edited keys.
+            Write("Line8.tag", TagText("CheckSum=38150\r\nEdited=1\r\n"));
 
             var result = V8.ProjectStructure.LoadProject(hwc);
 
