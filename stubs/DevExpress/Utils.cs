@@ -20,11 +20,10 @@ namespace DevExpress.Utils
 
         internal StringFormat ToStringFormat(HorzAlignment defaultH)
         {
-            StringAlignment Map(int v) => v == 2 ? StringAlignment.Center : v == 3 ? StringAlignment.Far : StringAlignment.Near;
             var h = HAlignment == HorzAlignment.Default ? defaultH : HAlignment;
             return new StringFormat(StringFormatFlags.NoWrap)
             {
-                Alignment = Map((int)h),
+                Alignment = h == HorzAlignment.Center ? StringAlignment.Center : h == HorzAlignment.Far ? StringAlignment.Far : StringAlignment.Near,
                 LineAlignment = VAlignment == VertAlignment.Top ? StringAlignment.Near : VAlignment == VertAlignment.Bottom ? StringAlignment.Far : StringAlignment.Center,
                 Trimming = StringTrimming.EllipsisCharacter
             };

@@ -10,12 +10,12 @@ using System.Windows.Forms;
 
 namespace DevExpress.XtraBars
 {
-    public enum BarDockStyle { None, Left, Top, Right, Bottom, Standalone }
+    public enum BarDockStyle { Top }
 
-    public enum BarItemPaintStyle { Standard, Caption, CaptionInMenu, CaptionGlyph }
+    public enum BarItemPaintStyle { Standard, CaptionGlyph }
 
     [Flags]
-    public enum BarLinkUserDefines { None = 0, Caption = 1, Glyph = 2, PaintStyle = 4 }
+    public enum BarLinkUserDefines { None = 0, PaintStyle = 4 }
 
     public delegate void ItemClickEventHandler(object sender, ItemClickEventArgs e);
 
@@ -199,7 +199,7 @@ namespace DevExpress.XtraBars
         public BarManager Manager { get; set; }
     }
 
-    /// <summary>When initialized, puts each bar as a ToolStrip into the dock control on its side.</summary>
+    /// <summary>When initialized, puts each bar as a ToolStrip into the dock control on its side (BarDockStyle has only Top).</summary>
     public class BarManager : Component, ISupportInitialize
     {
         public Control Form { get; set; }
@@ -217,15 +217,14 @@ namespace DevExpress.XtraBars
         {
             foreach (var bar in Bars)
             {
-                var dock = (DockStyle)Enum.Parse(typeof(DockStyle), bar.DockStyle == BarDockStyle.Standalone || bar.DockStyle == BarDockStyle.None ? "Top" : bar.DockStyle.ToString());
+                var dock = (DockStyle)Enum.Parse(typeof(DockStyle), bar.DockStyle.ToString());
                 var dockControl = DockControls.FirstOrDefault(d => d.Dock == dock) ?? DockControls.FirstOrDefault();
                 if (dockControl == null)
                     continue;
                 var strip = new ToolStrip { Dock = DockStyle.Fill, GripStyle = ToolStripGripStyle.Hidden, Text = bar.Text ?? bar.BarName };
                 bar.LinksPersistInfo.Fill(strip.Items, false);
                 dockControl.Controls.Add(strip);
-                if (dock == DockStyle.Top || dock == DockStyle.Bottom)
-                    dockControl.Height = strip.PreferredSize.Height;
+                dockControl.Height = strip.PreferredSize.Height;
             }
         }
     }
@@ -262,14 +261,7 @@ namespace DevExpress.XtraBars.Localization
 
     public class BarLocalizer
     {
-        public virtual string GetLocalizedString(BarString id)
-        {
-            switch (id)
-            {
-                case BarString.SwitchRibbonsSuperTipHeader: return "Switch Ribbons";
-                default: return "Switch between the ribbons of the parent and child forms.";
-            }
-        }
+        public virtual string GetLocalizedString(BarString id) => id.ToString();
     }
 }
 
@@ -279,17 +271,7 @@ namespace DevExpress.XtraBars.Docking2010
 
     public class DocumentManagerLocalizer
     {
-        public virtual string GetLocalizedString(DocumentManagerStringId id)
-        {
-            switch (id)
-            {
-                case DocumentManagerStringId.CloseAllButPinned: return "Close All But Pinned";
-                case DocumentManagerStringId.CloseAllButThis: return "Close All But This";
-                case DocumentManagerStringId.Pin: return "Pin Tab";
-                case DocumentManagerStringId.UnPin: return "Unpin Tab";
-                default: return "Close";
-            }
-        }
+        public virtual string GetLocalizedString(DocumentManagerStringId id) => id.ToString();
     }
 }
 
@@ -303,7 +285,7 @@ namespace DevExpress.XtraBars.Docking
     }
 
     /// <summary>Docks panels on its form; the form's redraw is suspended while a panel is added.</summary>
-    public class DockManager : Component, ISupportInitialize
+    public class DockManager : Component
     {
         public DockManager()
         {
@@ -315,13 +297,10 @@ namespace DevExpress.XtraBars.Docking
 
         public ContainerControl Form { get; set; }
 
-        public bool IsInitialized { get; private set; } = true;
+        /// <summary>Always true: the stand-in has no BeginInit/EndInit.</summary>
+        public bool IsInitialized => true;
 
         protected virtual bool AllowSyspendRedraw => true;
-
-        public void BeginInit() => IsInitialized = false;
-
-        public void EndInit() => IsInitialized = true;
 
         public DockPanel AddPanel(DockingStyle dock)
         {
@@ -340,13 +319,13 @@ namespace DevExpress.XtraBars.Docking
 
         protected virtual void SuspendRedraw(Control control)
         {
-            if (control != null && IsInitialized && AllowSyspendRedraw)
+            if (control != null && AllowSyspendRedraw)
                 SetRedraw(control, false);
         }
 
         protected virtual void ResumeRedraw(Control control)
         {
-            if (control != null && IsInitialized && AllowSyspendRedraw)
+            if (control != null && AllowSyspendRedraw)
                 SetRedraw(control, true);
         }
 

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 namespace DevExpress.Diagram.Core
 {
-    public enum StretchMode { None, Stretch, Uniform, UniformToFill }
+    public enum StretchMode { None, Stretch, Uniform }
 }
 
 namespace DevExpress.XtraDiagram

@@ -31,7 +31,7 @@ namespace DevExpress.XtraEditors
         public string Caption { get; set; }
         public DialogResult[] Buttons { get; set; } = { DialogResult.OK };
         public Control Content { get; set; }
-        public int DefaultButtonIndex { get; set; }
+        internal int DefaultButtonIndex { get; set; }
         internal DialogResult? EscapeResult { get; set; }
 
         /// <summary>Raised just before the dialog opens, with its form and buttons.</summary>

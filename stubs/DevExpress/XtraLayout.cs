@@ -1,8 +1,8 @@
 // Stand-in for DevExpress.XtraLayout's LayoutControl (DevExpress WinForms, not served): a panel that stacks
-// its items top to bottom, each with an optional text and spacing; the last item takes the height left.
+// its items top to bottom, each with its spacing; the last item takes the height left. Item texts are not
+// shown: the product hides them all.
 using System;
 using System.Collections.Generic;
-using System.Drawing;
 using System.Windows.Forms;
 
 namespace DevExpress.XtraLayout.Utils
@@ -28,13 +28,8 @@ namespace DevExpress.XtraLayout
 {
     public class LayoutControlItem
     {
-        internal LayoutControlItem(string text, Control control)
-        {
-            Text = text;
-            Control = control;
-        }
+        internal LayoutControlItem(Control control) => Control = control;
 
-        public string Text { get; set; }
         public bool TextVisible { get; set; } = true;
         public Utils.Padding Spacing { get; set; }
         public Control Control { get; }
@@ -42,12 +37,11 @@ namespace DevExpress.XtraLayout
 
     public class LayoutControl : Panel
     {
-        private const int TextWidth = 100;
         private readonly List<LayoutControlItem> _items = new List<LayoutControlItem>();
 
         public LayoutControlItem AddItem(string text, Control control)
         {
-            var item = new LayoutControlItem(text, control);
+            var item = new LayoutControlItem(control);
             _items.Add(item);
             Controls.Add(control);
             return item;
@@ -61,20 +55,12 @@ namespace DevExpress.XtraLayout
             {
                 var item = _items[i];
                 var s = item.Spacing;
-                var x = 4 + s.Left + (item.TextVisible && !string.IsNullOrEmpty(item.Text) ? TextWidth : 0);
+                var x = 4 + s.Left;
                 var width = Math.Max(0, ClientSize.Width - x - s.Right - 4);
                 var height = i == _items.Count - 1 ? Math.Max(0, ClientSize.Height - y - s.Top - s.Bottom - 4) : item.Control.Height;
                 item.Control.SetBounds(x, y + s.Top, item.Control is Label ? item.Control.Width : width, height);
                 y += s.Top + height + s.Bottom;
             }
-        }
-
-        protected override void OnPaint(PaintEventArgs e)
-        {
-            base.OnPaint(e);
-            foreach (var item in _items)
-                if (item.TextVisible && !string.IsNullOrEmpty(item.Text))
-                    TextRenderer.DrawText(e.Graphics, item.Text, Font, new Point(4 + item.Spacing.Left, item.Control.Top), ForeColor);
         }
     }
 }
