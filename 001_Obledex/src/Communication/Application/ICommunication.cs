@@ -1,6 +1,6 @@
 using Obledex.Communication.Connector;
 using Obledex.Communication.Protocol;
-using Obledex.Communication.Protocol.QipLib;
+using static Obledex.Communication.Protocol.QipLib;
 
 namespace Obledex.Communication.Application
 {
