@@ -106,7 +106,7 @@ namespace Obledex.Communication.Connector
             try
             {
                 // 按 Enter 送指令
-                if (e.KeyCode == Keys.Return && (!e.Shift || !e.Alt))
+                if (e.KeyCode == Keys.Return && (!e.Shift && !e.Alt))
                 {
                     // Enter is handled on key up, after the multiline box has already taken the
                     // line break, so the text sent still ends with it. Clearing afterwards removes
