@@ -295,6 +295,8 @@ namespace Obledex.Communication.Connector
                 else if (this.timRefreshIndex == this.bufferIndex || this.chkStopRefresh.Checked)
                     return;
 
+                lock (this)
+                {
                 //### 1. Update item first ...
                 for (index = 0; index < this.listViewItems.Count; index++)
                 {
@@ -312,7 +314,7 @@ namespace Obledex.Communication.Connector
                     }
                     else //### Add item ...
                     {
-                        this.lstHistoryList.Items.Add(this.listViewItems[index]);
+                        this.lstHistoryList.Items.Add((ListViewItem)this.listViewItems[index].Clone());
                     }
 
                     //### Modify backColor ...                    
@@ -329,8 +331,10 @@ namespace Obledex.Communication.Connector
                     // Step 1 only updates or appends rows, so it cannot shrink the view. After
                     // Reset or a lower buffer limit, the view is rebuilt from the buffer instead.
                     this.lstHistoryList.Items.Clear();
-                    this.lstHistoryList.Items.AddRange(this.listViewItems.ToArray());
+                    this.lstHistoryList.Items.AddRange(this.listViewItems.ConvertAll(item => (ListViewItem)item.Clone()).ToArray());
                 }                
+
+                }
 
                 //### Show at lastest when this option is checked ...
                 if (this.chkKeepAtLastest.Checked && this.lstHistoryList.Items.Count > 1)
