@@ -332,6 +332,7 @@ namespace Obledex.Communication.Connector
             {
                 // A still-connected client is reused. Otherwise the connect waits at most 2000 ms,
                 // and a timeout or failure propagates out of Open before OnOpen is raised.
+                bool loopRunning = (tcpClient != null) && tcpClient.Connected && (thrReceiveLoop != null) && thrReceiveLoop.IsAlive;
                 if ((tcpClient == null) || !tcpClient.Connected)
                 {
                     tcpClient = new TcpClientWithTimeout(RemoteIP, RemotePort, 2000).Connect();
@@ -342,9 +343,9 @@ namespace Obledex.Communication.Connector
                 remoteEndPoint = (IPEndPoint)tcpClient.Client.RemoteEndPoint;
 
                 networkStream = tcpClient.GetStream();
-                // ReceiveLoop reads up to tcpClient.ReceiveBufferSize bytes into this array, so
-                // the array must stay at least that large.
-                byteReadBuffers = new byte[tcpClient.ReceiveBufferSize];
+                // ReceiveLoop reads at most this array's length into it, so a running loop keeps
+                // the array it already uses.
+                if (!loopRunning) byteReadBuffers = new byte[tcpClient.ReceiveBufferSize];
                 // Any chunks still queued are discarded before the loop starts. Each discarded
                 // chunk still raises DataReceived through Receive.
                 ClearBuffer();
@@ -355,7 +356,7 @@ namespace Obledex.Communication.Connector
 
                 // The loop starts only after the stream and buffer exist, because it runs only
                 // while networkStream is not null.
-                thrReceiveLoop = ThreadHelper.Start(new ThreadStart(ReceiveLoop));
+                if (!loopRunning) thrReceiveLoop = ThreadHelper.Start(new ThreadStart(ReceiveLoop));
             }
 
             // Events are raised outside the lock, so handlers can call back into this connector.
@@ -529,7 +530,7 @@ namespace Obledex.Communication.Connector
                 {
                     // This blocks until data arrives, the peer closes, or the socket is closed by
                     // Close.
-                    int size = networkStream.Read(byteReadBuffers, 0, tcpClient.ReceiveBufferSize);
+                    int size = networkStream.Read(byteReadBuffers, 0, byteReadBuffers.Length);
                     if (size > 0)
                     {
                         //建立可容納傳輸長度緩衝區
@@ -556,7 +557,7 @@ namespace Obledex.Communication.Connector
                     ErrorProcessor.Record(exc);
 
                     // An error while the link is still up ends the loop without raising OnClosed.
-                    if (!IsConnected) OnClosed(this, null);
+                    if ((tcpClient != null) && !IsConnected) OnClosed(this, null);
                     return;
                 }
             }
