@@ -434,7 +434,7 @@ namespace Obledex.Communication.Connector
                 // pending, ReadTimeout has no effect and zero is returned.
                 if (networkStream.DataAvailable)
                 {
-                    readedSize = networkStream.Read(byteReadBuffers, 0, size);
+                    readedSize = networkStream.Read(byteReadBuffers, 0, Math.Min(size, byteReadBuffers.Length));
                 }
 
                 // The result keeps offset leading zero bytes ahead of the data. For example,
