@@ -117,7 +117,7 @@ namespace Obledex.Communication.Connector
         /// <summary>
         /// 获取服务器下所有的隊道
         /// </summary>
-        public TcpTunnel[] Tunnels { get { return tcpTunnels.ToArray(); } }
+        public TcpTunnel[] Tunnels { get { lock (tcpTunnels) { return tcpTunnels.ToArray(); } } }
 
         /// <summary>
         /// 隧道的数量
@@ -220,9 +220,9 @@ namespace Obledex.Communication.Connector
         /// </summary>
         private void ListenThread()
         {
-            try
+            while (serverStatus != SocketStatus.Failed)
             {
-                while (serverStatus != SocketStatus.Failed)
+                try
                 {
                     serverStatus = SocketStatus.Listening;
                     // Blocks until a client connects. Stopping the listener makes this throw, and
@@ -232,14 +232,19 @@ namespace Obledex.Communication.Connector
                     TcpTunnel tptemp = new TcpTunnel(this, gSocket, ReceiveTimeout, SendTimeout);
                     // The tunnel is added before the event is raised, so handlers already see it
                     // in Tunnels.
-                    tcpTunnels.Add(tptemp);
+                    lock (tcpTunnels) { tcpTunnels.Add(tptemp); }
 
                     OnTunnelsChanged(tptemp);
-
-                    Time.Delay_ms(1, true);
                 }
+                catch (System.Exception ex)
+                {
+                    ErrorProcessor.Record(ex);
+                    // A stopped listener ends the thread; other failures leave it listening.
+                    if (tcpListener?.Server.IsBound != true) break;
+                }
+
+                Time.Delay_ms(1, true);
             }
-            catch (System.Exception ex) { ErrorProcessor.Record(ex); }
         }
 
         /// <summary>
@@ -251,7 +256,7 @@ namespace Obledex.Communication.Connector
 
             // Tunnels are closed but left in tcpTunnels. ScanTunnelLoop disposes and removes them
             // once they report disconnected.
-            foreach (var item in tcpTunnels) { item.Close(); }
+            foreach (var item in Tunnels) { item.Close(); }
         }
 
         /// <summary>
@@ -266,6 +271,7 @@ namespace Obledex.Communication.Connector
                     int i = 0;
 
                     //每1000毫秒侦听一次
+                    lock (tcpTunnels)
                     while (i < tcpTunnels.Count)
                     {
                         TcpTunnel tcpt = tcpTunnels[i];
@@ -382,21 +388,24 @@ namespace Obledex.Communication.Connector
                             if (item.Tag is TcpServer && !tcpServers.Contains(server))
                                 bClear = true;
 
-                            if (server.tcpTunnels.Count == item.Nodes.Count)
+                            lock (server.tcpTunnels)
                             {
-                                //查找隧道
-                                foreach (TreeNode item1 in item.Nodes)
+                                if (server.tcpTunnels.Count == item.Nodes.Count)
                                 {
-                                    if (!(item1.Tag is TcpTunnel)) continue;
-                                    if (!server.tcpTunnels.Contains((TcpTunnel)item1.Tag))
+                                    //查找隧道
+                                    foreach (TreeNode item1 in item.Nodes)
                                     {
-                                        bClear = true;
-                                        break;
+                                        if (!(item1.Tag is TcpTunnel)) continue;
+                                        if (!server.tcpTunnels.Contains((TcpTunnel)item1.Tag))
+                                        {
+                                            bClear = true;
+                                            break;
+                                        }
                                     }
                                 }
+                                else
+                                    bClear = true;
                             }
-                            else
-                                bClear = true;
 
                             if (bClear)
                             {
@@ -426,7 +435,7 @@ namespace Obledex.Communication.Connector
 
                 node.Nodes.Add(nodeServer);
 
-                foreach (TcpTunnel item in server.tcpTunnels)
+                foreach (TcpTunnel item in server.Tunnels)
                 {
 
                     TreeNode nodeTunnel = new TreeNode(item.Name + " - " + item.Description);

@@ -233,8 +233,8 @@ namespace Obledex.Communication.Connector
 
                 // Removal from the server's list is what ScanTunnelLoop relies on when it steps
                 // its index back.
-                if (server != null && server.tcpTunnels.Contains(this))
-                    server.tcpTunnels.Remove(this);
+                if (server != null)
+                    lock (server.tcpTunnels) server.tcpTunnels.Remove(this);
 
 
                 base.Dispose();
