@@ -15,7 +15,7 @@ namespace Obledex.CSharp
             string strval = value.ToString();
             int dotposition = strval.IndexOf('.');
             if (dotposition > 0)
-                return strval.Length - strval.IndexOf('.');
+                return strval.Length - dotposition - 1;
             else
                 return 0;
         }        
