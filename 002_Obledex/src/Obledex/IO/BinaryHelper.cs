@@ -14,22 +14,29 @@ namespace Obledex.IO
             int len = Marshal.SizeOf(obj);
             byte[] arr = new byte[len];
             IntPtr ptr = Marshal.AllocHGlobal(len);
-            // Passing true releases whatever the freshly allocated block held first; the block is
-            // never freed if StructureToPtr throws.
-            Marshal.StructureToPtr(obj, ptr, true);
-            Marshal.Copy(ptr, arr, 0, len);
-            Marshal.FreeHGlobal(ptr);
+            // Passing false leaves the freshly allocated block's prior contents alone; the block is
+            // freed even if StructureToPtr throws.
+            try
+            {
+                Marshal.StructureToPtr(obj, ptr, false);
+                Marshal.Copy(ptr, arr, 0, len);
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(ptr);
+            }
             return arr;
         }
 
         /// <summary>
-        /// A shorter input only fills the leading bytes; the rest of the unmanaged block is left as
-        /// allocated, so trailing fields are unspecified.
+        /// A shorter input only fills the leading bytes; the rest of the unmanaged block is zeroed,
+        /// so trailing fields are zero.
         /// </summary>
         public static void ByteArrayToStructure(byte[] bytearray, ref object obj)
         {
             int len = Marshal.SizeOf(obj);         
             IntPtr i = Marshal.AllocHGlobal(len);
+            Marshal.Copy(new byte[len], 0, i, len);
 
             byte[] temparray = bytearray;
             int len1 = temparray.Length;
