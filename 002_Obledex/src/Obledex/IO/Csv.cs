@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Linq.Expressions;
@@ -59,7 +60,10 @@ namespace Obledex.IO
                     {
                         strBuilder.Append(str.ToString() + delimiters[0].ToString()); //value + delimiter
                     }
-                    strBuilder = strBuilder.Remove(strBuilder.Length - 1, 1); //Exclude end item's comma.
+                    if (item.Value.Count > 0)
+                    {
+                        strBuilder = strBuilder.Remove(strBuilder.Length - 1, 1); //Exclude end item's comma.
+                    }
                     strBuilder.Append("\n"); //Add end line
                 }
 
@@ -74,7 +78,7 @@ namespace Obledex.IO
             {
                 foreach (Point point in table)
                 {
-                    strBuilder.Append(point.X.ToString() + delimiters[0].ToString() + point.Y.ToString() + "\n"); //Add end line
+                    strBuilder.Append(point.X.ToString(CultureInfo.InvariantCulture) + delimiters[0].ToString() + point.Y.ToString(CultureInfo.InvariantCulture) + "\n"); //Add end line
                 }
 
                 fileWriter.Write(strBuilder);
@@ -94,7 +98,7 @@ namespace Obledex.IO
             table.Clear();
 
             int row = 0;
-            using (StreamReader fileReader = new StreamReader(filename))
+            using (StreamReader fileReader = new StreamReader(filename, Encoding.Default))
             {
                 while (true)
                 {
@@ -133,7 +137,7 @@ namespace Obledex.IO
                         break;
                     }
                     String[] items = line.Split(delimiters.ToArray());
-                    table.Add(new Point(Convert.ToDouble(items[0]), Convert.ToDouble(items[1])));
+                    table.Add(new Point(Convert.ToDouble(items[0], CultureInfo.InvariantCulture), Convert.ToDouble(items[1], CultureInfo.InvariantCulture)));
                 }
             }
         }
