@@ -361,8 +361,12 @@ namespace Obledex.IO
             if (elements == null)
                 return edsLists;
             // The catalogue is nested as ProdVendor<n>/ProdClass<n>/children. A missing vendor or
-            // class element throws here, because nothing is guarded.
-            IEnumerable<XElement> elems = elements.Element("ProdVendor" + temp_VendCode).Element("ProdClass" + temp_ProdType).Elements();
+            // class element gives an empty list.
+            XElement vendElem = elements.Element("ProdVendor" + temp_VendCode);
+            XElement classElem = vendElem == null ? null : vendElem.Element("ProdClass" + temp_ProdType);
+            if (classElem == null)
+                return edsLists;
+            IEnumerable<XElement> elems = classElem.Elements();
             foreach (XElement elem in elems)
             {
                 if (elem.Attribute("ProdName").Value == temp_ProdName)
@@ -410,6 +414,8 @@ namespace Obledex.IO
             {
                 return false;
             }
+            if (expectElem == null)
+                return false;
             // The catalogue is written back in place right after the element is removed.
             expectElem.Remove();
             elements.Save(edsXmlListPath);
