@@ -48,7 +48,7 @@ namespace Obledex.IPC
         private static extern int SendMessage(IntPtr hwnd, uint wMsg, int wParam, IntPtr lParam);
 
         [DllImport("user32.dll", EntryPoint = "SendMessage", CharSet = CharSet.Auto)]
-        private static extern long SendMessage(IntPtr hWnd, uint uiMessageType, uint wParam, ref MessageDataStruct lParam);
+        private static extern IntPtr SendMessage(IntPtr hWnd, uint uiMessageType, uint wParam, ref MessageDataStruct lParam);
 
         [DllImport("user32.dll", EntryPoint = "FindWindow")]
         extern static IntPtr FindWindow(string lpClassName, string lpWindowName);
@@ -91,13 +91,13 @@ namespace Obledex.IPC
                 data.TotalLength = message.Length * 2;//Unicode
                 data.Message = StringPtr;
 
-                long lResult = MessageHandleSender.SendMessage(windowUid, MessageType, 0, ref data);
+                long lResult = MessageHandleSender.SendMessage(windowUid, MessageType, 0, ref data).ToInt64();
                 int iRetry = 0;  //Retry Number
                 // A result of 0 counts as not delivered. There are at most 5 retries, so 6 sends
                 // in all, sleeping 1, 2, 3, 4 and 5 ms (15 ms total).
                 while (lResult == 0 && iRetry++ < 5)  //如果沒傳遞成功, 且回圈內次數小於最大次數
                 {
-                    lResult = MessageHandleSender.SendMessage(windowUid, MessageType, 0, ref data);
+                    lResult = MessageHandleSender.SendMessage(windowUid, MessageType, 0, ref data).ToInt64();
                     Thread.Sleep(iRetry);
                 }
 
