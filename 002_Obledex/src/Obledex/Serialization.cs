@@ -78,7 +78,7 @@ namespace Obledex
             {
                 IFormatter formatter = new BinaryFormatter();
                 formatter.Serialize(ms, o);
-                byte[] ret = ms.GetBuffer();
+                byte[] ret = ms.ToArray();
                 ms.Close();
                 return ret;
             }
