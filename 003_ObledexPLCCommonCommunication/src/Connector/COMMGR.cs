@@ -593,8 +593,11 @@ namespace Obledex.PLC.Common.Communication.Connector
 
                     byte[] t3 = new byte[Data.Length];
                     Data.CopyTo(t3, 0);
-                    string targetIP = t3[2] + "." + t3[3] + "." + t3[4] + "." + t3[5];
-                    CP.DestinationIP = targetIP;
+                    if (t3.Length >= 6)
+                    {
+                        string targetIP = t3[2] + "." + t3[3] + "." + t3[4] + "." + t3[5];
+                        CP.DestinationIP = targetIP;
+                    }
 
                     // Drops the 10-byte header so only the payload is logged.
                     pureData = pureData.Skip(10).ToArray();
@@ -621,8 +624,11 @@ namespace Obledex.PLC.Common.Communication.Connector
                     Unpack(pureData, pureData.Length);
                     byte[] t3 = new byte[Data.Length];
                     Data.CopyTo(t3, 0);
-                    string targetIP = t3[2] + "." + t3[3] + "." + t3[4] + "." + t3[5];
-                    CP.DestinationIP = targetIP;
+                    if (t3.Length >= 6)
+                    {
+                        string targetIP = t3[2] + "." + t3[3] + "." + t3[4] + "." + t3[5];
+                        CP.DestinationIP = targetIP;
+                    }
 
                     pureData = pureData.Skip(10).ToArray();
                 }
