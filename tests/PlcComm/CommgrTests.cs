@@ -116,8 +116,8 @@ namespace Obledex.Tests.PlcComm
                 link.Close();
                 Assert.Equal(5, device.Registers[4]);
 
-                // A copy has no target yet, which an Ethernet driver needs.
-                Assert.False(new ConnectorSetting(setting).IsSettingValid().isValid);
+                // A copy keeps the target, which an Ethernet driver needs.
+                Assert.True(new ConnectorSetting(setting).IsSettingValid().isValid);
             }
             finally
             {

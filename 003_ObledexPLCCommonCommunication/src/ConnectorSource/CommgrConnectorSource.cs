@@ -295,8 +295,8 @@ namespace Obledex.PLC.Common.Communication.ConnectorSource
         public override ConnectorSource Clone( )
         {
             // Fields are copied directly so that no setter runs, which avoids a new driver lookup
-            // and rebuilding Description. The clone's TargetIpAddressInfo is a new, empty one from
-            // the constructor.
+            // and rebuilding Description. The clone's TargetIpAddressInfo is a new one from the
+            // constructor, and the target address and port are copied into it.
             var clone = new CommgrConnectorSource( )
             {
                 DriverId = this.DriverId ,
@@ -313,6 +313,9 @@ namespace Obledex.PLC.Common.Communication.ConnectorSource
 
                 _isShowIpAddress = this._isShowIpAddress
             };
+
+            clone.TargetIpAddressInfo.IpAddress = this.TargetIpAddressInfo.IpAddress;
+            clone.TargetIpAddressInfo.Port = this.TargetIpAddressInfo.Port;
 
             return clone;
         }
