@@ -38,7 +38,7 @@ namespace Obledex.Tests.PlcComm
 
                 var copy = new ConnectorSetting(setting);
                 Assert.Equal("Ethernet: 127.0.0.1", copy.Description);
-                Assert.Equal(502, ((TcpConnectorSource)copy.DataSource).Port);
+                Assert.Equal(device.Port, ((TcpConnectorSource)copy.DataSource).Port);
 
                 source.IpAddressString = "127.0.0.2";
                 Assert.Contains(null, changes);

@@ -112,9 +112,11 @@ namespace Obledex.PLC.Common.Communication.ConnectorSource
 
         public override ConnectorSource Clone( )
         {
-            // SlaveID and Port are not copied here, so the clone has SlaveID 0 and Port 502.
+            // SlaveID and Port are copied so the clone targets the same slave and port.
             var clone = new TcpConnectorSource( this._ipAddressString , this._networkAdapterName )
             {
+                SlaveID = this.SlaveID ,
+                Port = this.Port ,
                 RetryCount = this.RetryCount ,
                 _timeoutMs = this._timeoutMs
             };
