@@ -175,8 +175,8 @@ namespace Obledex.PLC.Common.Communication.ConnectorSource
 
         /// <summary>
         /// Character time used for the inter-frame delay. From 19200 baud upward it is fixed at
-        /// 500. Below that it is 1,000,000 × (data bits + the Parity and StopBits enum values) /
-        /// baud, using integer division; for example, a sum of 10 at 9600 baud gives 1041.
+        /// 500. Below that it is 1,000,000 × (start bit + data bits + parity bit + stop bits) /
+        /// baud, using integer division; for example, 10 bits at 9600 baud gives 1041.
         /// </summary>
         public int CharTime
         {
@@ -189,7 +189,10 @@ namespace Obledex.PLC.Common.Communication.ConnectorSource
                 }
                 else
                 {
-                    charTime = (1000000 * (this.DataBits + (int)this.Parity + (int)this.StopBits)) / this.BaudRate;
+                    var systemStopBits = this.StopBits.ToSystem_IO_StopBits();
+                    var halfBits = (2 * (1 + this.DataBits + (this.Parity.ToSystem_IO_Parity() == System.IO.Ports.Parity.None ? 0 : 1)))
+                        + (systemStopBits == System.IO.Ports.StopBits.OnePointFive ? 3 : systemStopBits == System.IO.Ports.StopBits.Two ? 4 : 2);
+                    charTime = (500000 * halfBits) / this.BaudRate;
                 }
 
                 return charTime;
