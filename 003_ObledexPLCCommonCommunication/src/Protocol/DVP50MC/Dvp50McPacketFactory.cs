@@ -167,7 +167,7 @@ namespace Obledex.PLC.Common.Communication.Protocol.DVP50MC
         {
             this.RequestBlock.SlaveID = (byte)slaveId;
             this.RequestBlock.FuncCode = 0x4222;
-            this.RequestBlock.ByteLength = 13;
+            this.RequestBlock.ByteLength = 14;
             // The access code is written right after ByteLength and ahead of the area code. Only
             // the low 16 bits of accessCode are kept.
             this.RequestBlock.AccessCode = (ushort)accessCode;
