@@ -93,8 +93,8 @@ namespace Obledex.PLC.Common.Communication.Protocol.IO_Link
                 if (wRemainderFromPDData + DOWNLOAD_PD_PACKET_DATA_LENGTH >= DOWNLOAD_MAPPING_TABLE_LENGTH || iItemCounter == this.ProcessDataItemList.Count - 1)
                 {
                     // The last item is appended before the buffer is finalized, so it lands in
-                    // this packet.
-                    if (iItemCounter == this.ProcessDataItemList.Count - 1)
+                    // this packet when it fits.
+                    if (iItemCounter == this.ProcessDataItemList.Count - 1 && wRemainderFromPDData + DOWNLOAD_PD_PACKET_DATA_LENGTH < DOWNLOAD_MAPPING_TABLE_LENGTH)
                     {
                         var itemByteData = PackProcessDataItem(processDataItem);
 
@@ -147,12 +147,20 @@ namespace Obledex.PLC.Common.Communication.Protocol.IO_Link
                     bPDOffset += noOfPDData;
                     wRemainderFromPDData = DOWNLOAD_PD_PACKET_HEADER_LENGTH;
                     processData = new byte[DOWNLOAD_PD_PACKET_HEADER_LENGTH];
+
+                    // A last item that did not fit goes out in one more packet of its own.
+                    if (iItemCounter == this.ProcessDataItemList.Count - 1 && bPDOffset == iItemCounter)
+                    {
+                        iItemCounter--;
+                        continue;
+                    }
                 }
 
                 {
                     var itemByteData = PackProcessDataItem(processDataItem);
 
                     processData = processData.Concat(itemByteData).ToArray();
+                    wRemainderFromPDData += DOWNLOAD_PD_PACKET_DATA_LENGTH;
                 }
             }
 
