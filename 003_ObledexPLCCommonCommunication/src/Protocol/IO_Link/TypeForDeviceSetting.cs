@@ -339,7 +339,7 @@ namespace Obledex.PLC.Common.Communication.Protocol.IO_Link
         /// <summary>
         /// Packet writes 6 bytes, i.e. the 3 words of WordLength.
         /// </summary>
-        public int DataArea { get; } = 4;   //The count of byte, Write 4byte at once
+        public int DataArea { get; } = 6;   //The count of byte, Write 6byte at once
         public int WordLength { get; } = 3; //The count of word, Write 3word at once
         public CheckOnlineConditionInfo(byte portIndex)
         {
