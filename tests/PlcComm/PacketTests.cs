@@ -32,6 +32,8 @@ namespace Obledex.Tests.PlcComm
             Assert.Equal("Modbus error: Illegal data address : 0x83", factory.GetLastError());
             Assert.False(factory.Unpack(new byte[] { 1, 3 }));
             Assert.Equal("Modbus error: The response is too short", factory.GetLastError());
+            Assert.False(factory.Unpack(new byte[] { 1, 3, 4, 0, 0x0A }));
+            Assert.Equal("Modbus error: The response is too short", factory.GetLastError());
         }
 
         [Fact]

@@ -169,9 +169,13 @@ namespace Obledex.PLC.Common.Communication.Protocol.Modbus
                             {
                                 int realityCount = ResponseBlock.ByteCount;
                                 // ReadBytes returns fewer bytes without throwing when the frame is
-                                // shorter than ByteCount, so Data.Length can be less than
-                                // ByteCount.
+                                // shorter than ByteCount; such a frame is reported as too short.
                                 ResponseBlock.Data = reader.ReadBytes(realityCount);
+                                if (ResponseBlock.Data.Length < realityCount)
+                                {
+                                    lastErrorMsg = Header_ThrowError(ModbusProtocolLanguage.NotEnoughData);
+                                    return false;
+                                }
                                 return true;
                             }
                             else
@@ -182,8 +186,12 @@ namespace Obledex.PLC.Common.Communication.Protocol.Modbus
 
                         case (byte)ModbusFunctionCode.WriteMultipleRegisters:
                             // The echoed address and count need 6 bytes in all. A frame of 3 to 5
-                            // bytes throws EndOfStreamException out of Unpack instead of returning
-                            // false.
+                            // bytes is reported as too short and Unpack returns false.
+                            if (dataArray.Length < 6)
+                            {
+                                lastErrorMsg = Header_ThrowError(ModbusProtocolLanguage.NotEnoughData);
+                                return false;
+                            }
                             ResponseBlock.StartAddress = reader.ReadUInt16().ReverseBytes();
                             ResponseBlock.RegisterCount = reader.ReadUInt16().ReverseBytes();
                             return true;
