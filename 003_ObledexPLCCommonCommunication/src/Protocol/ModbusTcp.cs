@@ -45,8 +45,7 @@ namespace Obledex.PLC.Common.Communication.Protocol
                 return ResultType.ErrorData;
             }
 
-            // Drops the six header bytes and keeps unit id plus PDU; a reply shorter than six
-            // bytes makes this length negative.
+            // Drops the six header bytes and keeps unit id plus PDU.
             resultLength = resultBuffer2.Length - 6;
             resultBuffer = new byte[resultLength];
             Array.Copy(resultBuffer2, 6, resultBuffer, 0, resultLength);
@@ -98,10 +97,11 @@ namespace Obledex.PLC.Common.Communication.Protocol
             DecodeBufferStartIndex += length;
 
             ResultType isComplete;
-            // Any non-empty accumulation counts as complete and resets the buffer; frame length is
-            // not checked against the header.
-            if (resultLength > 0)
+            // The accumulation counts as complete once it holds the six header bytes plus the
+            // payload length given in the header; the buffer is then reset.
+            if (resultLength >= 6 && resultLength >= 6 + ((DecodeBuffer[4] << 8) | DecodeBuffer[5]))
             {
+                resultLength = 6 + ((DecodeBuffer[4] << 8) | DecodeBuffer[5]);
                 resultBuffer = new byte[resultLength];
                 Array.Copy(DecodeBuffer, resultBuffer, resultLength);
                 isComplete = ResultType.CompleteData;
