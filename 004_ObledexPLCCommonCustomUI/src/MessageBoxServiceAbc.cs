@@ -251,18 +251,20 @@ namespace Obledex.PLC.Common.CustomUI
             //Guarantee label isn't hide.
             userControl.Width = Math.Max(userControl.Width, label.Width + DPI.LogicalToDeviceUnits(30));
 
-            // Only OK is offered, but Escape still closes the form with No.
+            // Yes and No are offered, and Escape also closes the form with No.
             var args = new XtraDialogArgs()
             {
                 Caption = caption,
-                Buttons = new[] { DialogResult.OK },
+                Buttons = new[] { DialogResult.Yes, DialogResult.No },
             };
             args.Showing += (sender, e) =>
             {
                 e.Form.CloseBox = false;
                 e.Form.KeyUp += ProcessKeyUp;
-                e.Buttons[DialogResult.OK].Width = DPI.LogicalToDeviceUnits(84);
-                e.Buttons[DialogResult.OK].Height = DPI.LogicalToDeviceUnits(28);
+                e.Buttons[DialogResult.Yes].Width = DPI.LogicalToDeviceUnits(84);
+                e.Buttons[DialogResult.Yes].Height = DPI.LogicalToDeviceUnits(28);
+                e.Buttons[DialogResult.No].Width = DPI.LogicalToDeviceUnits(84);
+                e.Buttons[DialogResult.No].Height = DPI.LogicalToDeviceUnits(28);
             };
             args.Content = userControl;
             return args;

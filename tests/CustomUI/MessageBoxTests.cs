@@ -125,9 +125,9 @@ namespace Obledex.Tests.CustomUI
                     report.CustomDrawNodeIndicator += (s, e) => indicators.Add(e.Info.DisplayText);
                     report.Refresh();
                     cells = report.Nodes.Select(n => n.GetDisplayText("Column") + "/" + n.GetDisplayText("Column1")).ToArray();
-                    Press(d, "OK");
+                    Press(d, "Yes");
                 });
-                Assert.False(new MessageBoxService().AskYesNo("Remote nodes in use:", new[] { ("1", "Node 3", "16"), ("2", "Node 7", "32") }, "Report"));
+                Assert.True(new MessageBoxService().AskYesNo("Remote nodes in use:", new[] { ("1", "Node 3", "16"), ("2", "Node 7", "32") }, "Report"));
                 Assert.Equal(new[] { "Node 3/16", "Node 7/32" }, cells);
                 Assert.Equal(new[] { "1", "2" }, indicators.Take(2));
             });
