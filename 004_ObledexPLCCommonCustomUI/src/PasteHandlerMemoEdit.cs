@@ -36,7 +36,7 @@ namespace Obledex.PLC.Common.CustomUI
             TextEdit textEdit = sender as TextEdit;
 
             //改變的變動值
-            int changeValue = Encoding.GetByteCount(e.NewValue.ToString());
+            int changeValue = Encoding.GetByteCount(Convert.ToString(e.NewValue));
             //後面要插入的值
             int nextValue = Encoding.GetByteCount(textEdit.SelectedText);
 
@@ -45,12 +45,12 @@ namespace Obledex.PLC.Common.CustomUI
             if ((changeValue - nextValue) > MaxByteLength)
             {
                 e.Cancel = true;
-                // With caret 6, 12 bytes, no selection and limit 10: 6 - (12 + 0 - 10) = 4.
-                var oldCaretPosition = textEdit.SelectionStart - (changeValue + nextValue - MaxByteLength);
+                // The caret, a character index, is put back where it was before the rejected change.
+                var oldCaretPosition = textEdit.SelectionStart;
                 // Posted, so the caret moves only after the cancelled change has been handled.
                 textEdit.BeginInvoke((Action)(() =>
                 {
-                    textEdit.SelectionStart = (int)oldCaretPosition;
+                    textEdit.SelectionStart = oldCaretPosition;
                 }));
             }
         }
