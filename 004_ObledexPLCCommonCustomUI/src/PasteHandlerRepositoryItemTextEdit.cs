@@ -93,7 +93,7 @@ namespace Obledex.PLC.Common.CustomUI
             TextEdit textEdit = sender as TextEdit;
 
             //改變的變動值
-            int changeValue = Encoding.GetByteCount(e.NewValue.ToString());
+            int changeValue = Encoding.GetByteCount(Convert.ToString(e.NewValue));
             //後面要插入的值
             int nextValue = Encoding.GetByteCount(textEdit.SelectedText);
 
@@ -102,10 +102,9 @@ namespace Obledex.PLC.Common.CustomUI
             if ((changeValue - nextValue) > MaxByteLength)
             {
                 e.Cancel = true;
-                // Unlike the memo editor this adds 1: with caret 6, 12 bytes, no selection and
-                // limit 10, 6 - 2 + 1 = 5.
-                var oldCaretPosition = textEdit.SelectionStart - (changeValue + nextValue - MaxByteLength) + 1;
-                textEdit.BeginInvoke((Action)(() => { textEdit.SelectionStart = (int)oldCaretPosition; }));
+                // The caret, a character index, is put back where it was before the rejected change.
+                var oldCaretPosition = textEdit.SelectionStart;
+                textEdit.BeginInvoke((Action)(() => { textEdit.SelectionStart = oldCaretPosition; }));
             }
         }
     }
