@@ -228,7 +228,11 @@ namespace Obledex.PLC.Common.CustomUI
                             string[] lines = File.ReadAllLines(tmpFullPath);
                             // Taken before parsing so the notify callback fires only when the
                             // number of visible rows actually changed.
-                            int visibleNodesCount = treeList.VisibleNodesCount;
+                            int visibleNodesCount = 0;
+                            treeList.SafeInvoke(new MethodInvoker(delegate
+                            {
+                                visibleNodesCount = treeList.VisibleNodesCount;
+                            }));
                             foreach (string line in lines)
                             {
                                 if (!string.IsNullOrEmpty(line))
@@ -323,9 +327,12 @@ namespace Obledex.PLC.Common.CustomUI
                                     }
                                 }
                             }
-                            UpdateAllCheckItemCaption();
-                            if (visibleNodesCount != treeList.VisibleNodesCount)
-                                OutputMessageFileChangedNotify?.Invoke();
+                            treeList.SafeInvoke(new MethodInvoker(delegate
+                            {
+                                UpdateAllCheckItemCaption();
+                                if (visibleNodesCount != treeList.VisibleNodesCount)
+                                    OutputMessageFileChangedNotify?.Invoke();
+                            }));
                         }
                     }
                     catch { }//Very fast write log may cause reading error.I'd like make read thread  safe but OutputMessage reading shits like that.Just ignore this.
