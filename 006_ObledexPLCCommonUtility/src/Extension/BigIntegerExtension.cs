@@ -53,7 +53,7 @@ namespace Obledex.PLC.Common.Utility.Extension
             // Convert remaining bytes adding leading zeros.
             for (idx--; idx >= 0; idx--) base2.Append(Convert.ToString(bytes[idx], 2).PadLeft(8, '0'));
 
-            return base2.ToString().TrimStart('0');
+            return input.IsZero ? "0" : base2.ToString().TrimStart('0');
         }
 
         public static string ToHexString(this BigInteger input)
@@ -94,7 +94,7 @@ namespace Obledex.PLC.Common.Utility.Extension
                 base2.Append(Convert.ToString(threeBytes, 8).PadLeft(8, '0'));
             }
 
-            return base2.ToString().TrimStart('0');
+            return input.IsZero ? "0" : base2.ToString().TrimStart('0');
         }
     }
 }
