@@ -26,7 +26,7 @@ namespace Obledex.PLC.Common.Utility.Extension
                 {
                     if (Directory.Exists(file))
                     {
-                        Copy(file, targetDir + Path.GetFileName(file), overwriteFileOnlyIfNewer);
+                        if (!Copy(file, targetDir + Path.GetFileName(file), overwriteFileOnlyIfNewer)) return false;
                     }
                     else
                     {
