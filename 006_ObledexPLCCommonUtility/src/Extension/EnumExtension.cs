@@ -336,10 +336,10 @@ namespace Obledex.PLC.Common.Utility.Extension
             if (!enumType.IsEnum) throw new InvalidOperationException();
             foreach (var field in enumType.GetFields())
             {
-                PrimaryKeywordAttribute attr = Attribute.GetCustomAttribute(field, typeof(PrimaryKeywordAttribute)) as PrimaryKeywordAttribute;
-                if (attr != null)
+                var attrs = Attribute.GetCustomAttributes(field, typeof(PrimaryKeywordAttribute)).OfType<PrimaryKeywordAttribute>().ToList();
+                if (attrs.Any())
                 {
-                    if (attr.ToString().Equals(primaryKeyword, StringComparison.InvariantCultureIgnoreCase)) return true;
+                    if (attrs.Any(attr => attr.ToString().Equals(primaryKeyword, StringComparison.InvariantCultureIgnoreCase))) return true;
                 }
                 else
                 {
