@@ -88,11 +88,10 @@ namespace Obledex.PLC.Common.Utility
         /// <returns></returns>
         public static bool IsDotNet4Installed()
         {
-            // Reports true if either the Client or the Full v4.0 key has Install set to the
+            // Reports true if either the Client or the Full v4 key has Install set to the
             // integer 1.
             bool isInstalled = false;
             int releaseKey = 4;
-            int version = 0;
 
             if (!isInstalled)
             {
@@ -101,7 +100,7 @@ namespace Obledex.PLC.Common.Utility
                 // the framework to ensure your app works the same.
 
                 // Default Path : "Software\Microsoft\NET Framework Setup\NDP\v4\Client"
-                var keyPathClient = $@"Software\Microsoft\NET Framework Setup\NDP\v{releaseKey}.{version}\Client";
+                var keyPathClient = $@"Software\Microsoft\NET Framework Setup\NDP\v{releaseKey}\Client";
 
                 isInstalled |= CheckRegValueEqual1(keyPathClient, "Install");
             }
@@ -113,7 +112,7 @@ namespace Obledex.PLC.Common.Utility
                 // the framework to ensure your app works the same.
                 // Default Path : "Software\Microsoft\NET Framework Setup\NDP\v4\Full"
 
-                var keyPathFull = $@"Software\Microsoft\NET Framework Setup\NDP\v{releaseKey}.{version}\Full";
+                var keyPathFull = $@"Software\Microsoft\NET Framework Setup\NDP\v{releaseKey}\Full";
                 isInstalled |= CheckRegValueEqual1(keyPathFull, "Install");
             }
 
@@ -337,7 +336,7 @@ namespace Obledex.PLC.Common.Utility
             var tSec = new SECURITY_ATTRIBUTES();
             pSec.nLength = System.Runtime.InteropServices.Marshal.SizeOf(pSec);
             tSec.nLength = System.Runtime.InteropServices.Marshal.SizeOf(tSec);
-            var cmdBuilder = new System.Text.StringBuilder(argument);
+            var cmdBuilder = new System.Text.StringBuilder($"\"{path}\" {argument}");
 
             // The process is created suspended so it can be resumed in a known order. It breaks
             // away from any job and gets its own console.
