@@ -88,9 +88,11 @@ namespace Obledex.PLC.Common.Utility
 
         public override int GetHashCode()
         {
-            // The hash comes from the base class while Equals compares values, so two equal
-            // instances may hash differently when used as dictionary keys.
-            return base.GetHashCode();
+            // The hash comes from the same values that Equals compares.
+            unchecked
+            {
+                return ((IpAddress?.GetHashCode() ?? 0) * 397) ^ Port;
+            }
         }
 
         public override bool Equals(object obj)
