@@ -101,10 +101,11 @@ namespace Obledex.PLC.Communication.EzConfig
                         if (_communication.EzPacketFactory.ResponseBlock.Header.Mac_Address.SequenceEqual(targetScanInfo.Header.Mac_Address))
                             return MyResult.Failure(_communication.EzPacketFactory.GetLastError());
                     }
-                    // Each reply overwrites the flag, so the result depends on the last reply in
-                    // the batch. A later packet from another MAC clears a match made earlier in
-                    // the same batch.
+                    // The first reply from the target's MAC ends the batch, so a later packet
+                    // from another MAC cannot clear the match.
                     isSuccess = _communication.EzPacketFactory.ResponseBlock.Header.Mac_Address.SequenceEqual(targetScanInfo.Header.Mac_Address);
+                    if (isSuccess)
+                        break;
                 }
             } while (retry-- > 0 && !isSuccess);
 
@@ -137,6 +138,8 @@ namespace Obledex.PLC.Communication.EzConfig
                             return MyResult.Failure(_communication.EzPacketFactory.GetLastError());
                     }
                     isSuccess = _communication.EzPacketFactory.ResponseBlock.Header.Mac_Address.SequenceEqual(targetScanInfo.Header.Mac_Address);
+                    if (isSuccess)
+                        break;
                 }
             } while (retry-- > 0 && !isSuccess);
 
@@ -167,15 +170,17 @@ namespace Obledex.PLC.Communication.EzConfig
                             return MyResult.Failure(_communication.EzPacketFactory.GetLastError());
                     }
                     isSuccess = _communication.EzPacketFactory.ResponseBlock.Header.Mac_Address.SequenceEqual(targetScanInfo.Header.Mac_Address);
+                    if (isSuccess)
+                        break;
                 }
             } while (retry-- > 0 && !isSuccess);
 
             if (isSuccess)
             {
-                // On success the response blocks are assigned without cloning. The caller's object
-                // then shares them with the factory, and a later unpack can change them.
-                targetScanInfo.Header = _communication.EzPacketFactory.ResponseBlock.Header;
-                targetScanInfo.AppendedFrame_Basic = _communication.EzPacketFactory.ResponseBlock.AppendedFrame_Basic;
+                // On success the response blocks are cloned, so the caller's object does not
+                // share them with the factory and a later unpack cannot change them.
+                targetScanInfo.Header = _communication.EzPacketFactory.ResponseBlock.Header.DeepClone();
+                targetScanInfo.AppendedFrame_Basic = _communication.EzPacketFactory.ResponseBlock.AppendedFrame_Basic.DeepClone();
                 return MyResult.OK();
             }
             else
