@@ -158,10 +158,9 @@ namespace Obledex.PLC.Define.Enum
         AS148P = 34,
 
         /// <summary>
-        /// AS148P and AS148R carry the same key text, so a lookup by key alone cannot tell these
-        /// two members apart.
+        /// AS148R follows AS148P in the T, P, R order of the 0240 block, so its key is the next one.
         /// </summary>
-        [PrimaryKeyword("031F000E0244")]
+        [PrimaryKeyword("031F000E0245")]
         [Display(Name = "AS148R")]
         AS148R = 35,
 
