@@ -35,14 +35,14 @@ namespace Obledex.PLC.Define.Enum
         [Display(Name = "AS-F422")]
         [PrimaryKeyword("0102")]
         [ProductCode("0001000002000102")]
-        AS_F422 = 0x0103,
+        AS_F422 = 0x0102,
         /// <summary>
         /// AS-F485
         /// </summary>
         [Display(Name = "AS-F485")]
         [PrimaryKeyword("0103")]
         [ProductCode("0001000002000103")]
-        AS_F485 = 0x02000103,
+        AS_F485 = 0x0103,
         /// <summary>
         /// AS-F2AD
         /// </summary>
@@ -79,9 +79,9 @@ namespace Obledex.PLC.Define.Enum
         [ProductCode("0001000002000108")]
         AS_FPFN02 = 0x0108,
         /// <summary>
-        /// AS-FEN02
+        /// AS-FOPC02
         /// </summary>
-        [Display(Name = "AS-FEN02")]
+        [Display(Name = "AS-FOPC02")]
         [PrimaryKeyword("0109")]
         [ProductCode("0001000002000109")]
         AS_FOPC02 = 0x0109,
