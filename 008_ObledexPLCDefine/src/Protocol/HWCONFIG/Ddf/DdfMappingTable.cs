@@ -142,8 +142,8 @@ namespace Obledex.PLC.Define.Protocol.HWCONFIG.Ddf
 
                 case DeviceType.DVP_SS2_EC38K:
                     // This code and the next are wrapped in Unicode directional formatting
-                    // characters, so they are not plain digit strings, and a reverse lookup of the
-                    // returned string does not match the bare digit cases.
+                    // characters, so they are not plain digit strings; the reverse lookup strips
+                    // these characters before matching the bare digit cases.
                     return ((char)0x202D).ToString() + "281474993491982" + ((char)0x202C).ToString();
 
                 case DeviceType.Unknown:
@@ -159,7 +159,7 @@ namespace Obledex.PLC.Define.Protocol.HWCONFIG.Ddf
 
         public static DeviceType GetRemoteDeviceTypeByDeviceTypeCode(string deviceTypeCode)
         {
-            switch (deviceTypeCode)
+            switch (deviceTypeCode?.Trim((char)0x202D, (char)0x202C))
             {
                 // Short legacy codes map to the same device types as their long forms; "0" maps to
                 // Standard_Modbus here, while Unknown is written as "0".
@@ -400,7 +400,7 @@ namespace Obledex.PLC.Define.Protocol.HWCONFIG.Ddf
             // The range test works on the flat number Integer * (Max.Decimal + 1) + Decimal,
             // widened to 64 bits so the product cannot wrap, rather than on ModbusAddress.
             var interval = registerInfo.Intervals.FirstOrDefault(x => (UInt64)x.Max.Integer * (UInt64)(x.Max.Decimal + 1) + (UInt64)x.Max.Decimal >= (UInt64)address
-                                                                      && !((UInt64)x.Min.Integer * (UInt64)(x.Min.Decimal + 1) + (UInt64)x.Min.Decimal > (UInt64)address));
+                                                                      && !((UInt64)x.Min.Integer * (UInt64)(x.Max.Decimal + 1) + (UInt64)x.Min.Decimal > (UInt64)address));
 
             if (interval == null)
                 return false;
