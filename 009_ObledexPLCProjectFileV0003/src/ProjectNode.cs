@@ -51,9 +51,9 @@ namespace Obledex.PLC.ProjectFile.V0003
                     if (!rack.SlotInfoList.Any())
                         continue;
 
-                    if (rack.SlotInfoList.FirstOrDefault(x => x.ModuleInfo.IsMainModule) != null)
+                    if (rack.SlotInfoList.FirstOrDefault(x => x.ModuleInfo != null && x.ModuleInfo.IsMainModule) != null)
                     {
-                        return rack.SlotInfoList.FirstOrDefault(x => x.ModuleInfo.IsMainModule).ModuleInfo;
+                        return rack.SlotInfoList.FirstOrDefault(x => x.ModuleInfo != null && x.ModuleInfo.IsMainModule).ModuleInfo;
                     }
                 }
             }
