@@ -26,8 +26,8 @@ namespace Obledex.PLC.ProjectFile.V0003
             if (info == null)
                 return false;
 
-            if (info.TagName.Equals(TagName) &&
-                info.TagComment.Equals(TagComment) &&
+            if (string.Equals(info.TagName, TagName) &&
+                string.Equals(info.TagComment, TagComment) &&
                 info.TagGuid.Equals(TagGuid)
              )
                 return true;
