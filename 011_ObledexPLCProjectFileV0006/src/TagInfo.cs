@@ -25,7 +25,7 @@ namespace Obledex.PLC.ProjectFile.V0006
             TagInfo t = obj as TagInfo;
             if (t == null)
                 return false;
-            else if (t.TagName.Equals(this.TagName) && t.TagComment.Equals(this.TagComment) && t.TagGuid.Equals(this.TagGuid))
+            else if (String.Equals(t.TagName, this.TagName) && String.Equals(t.TagComment, this.TagComment) && t.TagGuid.Equals(this.TagGuid))
                 return true;
             else
                 return false;
