@@ -60,10 +60,13 @@ namespace Obledex.Tests
         {
             SeedProduct("7");
             Seed(@"SOFTWARE\Classes\Installer\Products\1111111122223333", ("ProductName", "Foo 1.2"), ("Transforms", ":" + ProductCode + ".mst"));
+            // A product name of one word has no version after it.
+            Seed(@"SOFTWARE\Classes\Installer\Products\1111111122224444", ("ProductName", "Foo"), ("Transforms", ":" + ProductCode + ".mst"));
             Directory.CreateDirectory(Path.Combine(dir, "FooDir", "bin"));
             Assert.Equal(0, WelroVio("forceuninstall -s Foo").code);
             var store = Path.Combine(dir, "reg", "LocalMachine", "software");
             Assert.False(Directory.Exists(Path.Combine(store, "classes", "installer", "products", "1111111122223333")));
+            Assert.False(Directory.Exists(Path.Combine(store, "classes", "installer", "products", "1111111122224444")));
             Assert.False(Directory.Exists(Path.Combine(store, "microsoft", "windows", "currentversion", "uninstall", ProductCode.ToLowerInvariant())));
             Assert.False(Directory.Exists(Path.Combine(store, "microsoft", "windows", "currentversion", "app paths", "foo.exe")));
             Assert.False(Directory.Exists(Path.Combine(dir, "FooDir")));

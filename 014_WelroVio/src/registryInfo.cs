@@ -120,7 +120,7 @@ namespace WelroVio
 
             Key = key;
             DisplayName = rval[0];
-            DisplayVersion = rval[1];
+            DisplayVersion = rval.Length > 1 ? rval[1] : string.Empty;
             PackageCode = packageCode;
             Transforms = transforms;
             ProdcutIcon = prodcutIcon;
