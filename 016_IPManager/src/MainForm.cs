@@ -91,7 +91,7 @@ namespace IPManager
 
         private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            if (this.SaveFile())
+            this.SaveFile();
             {
                 if (this.cDhcp != null)
                 {
@@ -157,7 +157,7 @@ namespace IPManager
             }
             // When the saved adapter is not among the Ethernet cards, the first card is selected.
             // This raises netInterface_SelectedIndexChanged, which records that card.
-            if (this.netInterface.Items.IndexOf(this.networkInterface) == -1)
+            if (this.netInterface.Items.IndexOf(this.networkInterface) == -1 && this.netInterface.Items.Count > 0)
             {
                 this.netInterface.SelectedIndex = 0;
             }
@@ -957,8 +957,8 @@ namespace IPManager
 
         /// <summary>
         /// Saves the network settings and the mapping table to IPManager.ini in the user's
-        /// Documents folder. Any exception returns false, and the closing handler then skips
-        /// disposing the server and aborting its thread.
+        /// Documents folder. Any exception returns false; the closing handler disposes the server
+        /// and aborts its thread either way.
         /// </summary>
         private bool SaveFile()
         {
@@ -1016,9 +1016,8 @@ namespace IPManager
         }
 
         /// <summary>
-        /// If the file is absent the field defaults stay. An exception anywhere, including check()
-        /// on a non-numeric value such as an empty entry, silently ends the load: fields already
-        /// read keep their new values and the rest keep their defaults.
+        /// If the file is absent the field defaults stay. An exception anywhere silently ends the
+        /// load: fields already read keep their new values and the rest keep their defaults.
         /// </summary>
         private void LoadFile()
         {
@@ -1062,7 +1061,8 @@ namespace IPManager
             string[] info_Split = info.Split('.');
             foreach (string s in info_Split)
             {
-                if (System.Convert.ToInt32(s) > 255)
+                int value;
+                if (!int.TryParse(s, out value) || value > 255)
                 {
                     return false;
                 }

@@ -316,10 +316,11 @@ namespace Obledex.Tests.IPManager
             Click("exportBtn", FileName(csv));
             Assert.Equal(new[] { "00AABBCCDD0C,10.77.0.59,1", "00AABBCCDD0B,10.77.0.58,1" }, File.ReadAllLines(csv));
 
-            File.AppendAllText(csv, "00AABBCC,10.77.0.60,1\n00AABBCCDD0D,10.77.0.61,1\n");
+            File.AppendAllText(csv, "00AABBCC,10.77.0.60,1\n00AABBCCDD0E,10.77.x.62,1\n00AABBCCDD0D,10.77.0.61,1\n");
             On(() => Table.Items.Clear());
-            Click("importBtn", FileName(csv), Ok);
+            Click("importBtn", FileName(csv), Ok, Ok);
             Assert.Contains("Wrong MAC: 00AABBCC", shown[1]);
+            Assert.Contains("Wrong IP: 10.77.x.62", shown[2]);
             Assert.Equal(new[] { "00AABBCCDD0D", "00AABBCCDD0B", "00AABBCCDD0C" }, Enumerable.Range(0, 3).Select(i => Row(Table, i)[1]));
         }
 
