@@ -141,18 +141,23 @@ namespace PingTest
 
             uint totalPrintIPAddress = 0;
             // This is one less than the number of addresses, since the loop bound is inclusive: .1
-            // to .254 gives 253 and 254 passes. If To is below From, the uint subtraction wraps to
-            // a value near 4,294,967,295.
+            // to .254 gives 253 and 254 passes. A To below From returns before the subtraction.
+            if (iToNetAddress < iFromNetAddress)
+            {
+                SetElementEnable(true);
+                return;
+            }
             totalPrintIPAddress = iToNetAddress - iFromNetAddress;
             #endregion
 
             #region 用某強大的執行緒去Ping Host
             // Each scan gets a new token source, and btnStop cancels the latest one.
-            cts = new CancellationTokenSource();
+            CancellationTokenSource scanCts = new CancellationTokenSource();
+            cts = scanCts;
             // The pings run off the UI thread so the form keeps repainting during a scan.
             Task.Factory.StartNew(() =>
             {
-                CountPingIPAddress(totalPrintIPAddress, cts.Token);
+                CountPingIPAddress(totalPrintIPAddress, scanCts.Token);
             });
             #endregion
 
@@ -215,14 +220,15 @@ namespace PingTest
         }
         private void PingIPAddress(List<string> pingIPAddressList)
         {
-            // CheckShowButton compares the list view row count with this value to decide when to
-            // re-enable the controls.
+            // CheckShowButton compares the list view row count with this value while the loop
+            // runs, and the controls are re-enabled when the loop ends.
             totalIpNumber = pingIPAddressList.Count;
+            CancellationTokenSource pingCts = cts;
             foreach (String startIP in pingIPAddressList)
             {
                 // Cancellation is checked only between addresses, so a ping already sent still
                 // completes.
-                if (cts != null && cts.IsCancellationRequested)
+                if (pingCts != null && pingCts.IsCancellationRequested)
                 {
                     SetElementEnable(true);
                     return;
@@ -254,6 +260,7 @@ namespace PingTest
                 {
                 }
             }
+            SetElementEnable(true);
         }
 
         private void PingFinished(IPStatus iPStatus, System.String ipAddress, List<string> pingIPAddressList)
@@ -458,7 +465,7 @@ namespace PingTest
 
         private void CheckShowButton()
         {
-            // The controls come back only when the row count equals totalIpNumber exactly.
+            // This method brings the controls back only when the row count equals totalIpNumber exactly.
             if (listView1.Items.Count == this.totalIpNumber)
             {
                 SetElementEnable(true);

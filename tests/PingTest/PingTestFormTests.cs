@@ -154,6 +154,17 @@ namespace Obledex.Tests.PingTest
         }
 
         [Fact]
+        public void A_To_below_From_scans_nothing()
+        {
+            using (var runner = new FormRunner())
+            {
+                runner.Scan("127.0.0.3", "127.0.0.1");
+                Assert.True(runner.WaitScanEnd(5000));
+                Assert.Empty(runner.Rows());
+            }
+        }
+
+        [Fact]
         public void Stop_ends_the_scan_early()
         {
             using (var runner = new FormRunner())
@@ -183,6 +194,12 @@ namespace Obledex.Tests.PingTest
                 Assert.Equal(new[] { "v 10.77.0.2" }, runner.Rows());
                 runner.Ui(() => hide.Checked = false);
                 Assert.Equal(new[] { "v 10.77.0.2", "x 10.77.0.3" }, runner.Rows());
+
+                // Ticked before the scan, the dead row never shows, yet the scan still ends.
+                runner.Ui(() => hide.Checked = true);
+                runner.Scan("10.77.0.2", "10.77.0.3");
+                Assert.True(runner.WaitScanEnd());
+                Assert.Equal(new[] { "v 10.77.0.2" }, runner.Rows());
             }
         }
 
