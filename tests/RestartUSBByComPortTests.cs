@@ -12,7 +12,8 @@ namespace Obledex.Tests
         private int Restart(string args)
         {
             File.WriteAllText(Path.Combine(dir, "devices.txt"),
-                "USB\\VID_0403&PID_6001\\A50285BI: USB Serial Port (COM3)\nACPI\\PNP0501\\1: Communications Port (COM1)\n");
+                "USB\\VID_0403&PID_6001\\A50285BI: USB Serial Port (COM3)\nUSB\\VID_067B&PID_2303\\5: Prolific USB-to-Serial Comm Port (COM13)\n" +
+                "ACPI\\PNP0501\\1: Communications Port (COM1)\n");
             return ProgramRunner.Run("RestartUSBByComPort.exe", args, dir, ("DEVCON_DEVICES", Path.Combine(dir, "devices.txt"))).code;
         }
 
@@ -20,7 +21,9 @@ namespace Obledex.Tests
         public void RestartsTheDeviceBehindThePort()
         {
             Assert.Equal(0, Restart("com3"));
-            Assert.Equal(new[] { "USB\\VID_0403&PID_6001\\A50285BI" }, File.ReadAllLines(Path.Combine(dir, "devices.txt.log")));
+            // COM13, listed first, is not taken for COM1.
+            Assert.Equal(0, Restart("COM1"));
+            Assert.Equal(new[] { "USB\\VID_0403&PID_6001\\A50285BI", "ACPI\\PNP0501\\1" }, File.ReadAllLines(Path.Combine(dir, "devices.txt.log")));
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 using Obledex.CheckOutCode;
 using System.Linq;
+using System.Text.RegularExpressions;
 namespace RestartUSBByComPort
 {
     class Program
@@ -28,13 +29,13 @@ namespace RestartUSBByComPort
                 }
 
 
-                // Contains is case-sensitive, so the argument is upper-cased to match the port
+                // The match is case-sensitive, so the argument is upper-cased to match the port
                 // name as the listing prints it, e.g. "com3" becomes "COM3".
                 var findComPort = args[0].ToUpper();
                 var returnLog = Obledex.CheckOutCode.RunBatch.Execute(fileName + " find *", "", false);
                 // First throws when no line names the port, or when the log is null; the catch
                 // below turns either case into NO_MATCHING_DEVICES.
-                var comDevice = returnLog.First(x => x.Contains(findComPort));
+                var comDevice = returnLog.First(x => Regex.IsMatch(x, Regex.Escape(findComPort) + @"(?!\d)"));
                 // The device instance ID is the text before the first colon of the listing line. A
                 // line without a colon makes IndexOf return -1 and Substring throw.
                 var result = comDevice.Substring(0, comDevice.IndexOf(":")).Trim();
