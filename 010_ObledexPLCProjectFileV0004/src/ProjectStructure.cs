@@ -559,8 +559,8 @@ namespace Obledex.PLC.ProjectFile.V0004
         {
             TagInfo tagInfo = obj as TagInfo;
             if (tagInfo == null) return false;
-            if (tagInfo.TagName.Equals(this.TagName)
-                && tagInfo.TagComment.Equals(this.TagComment)
+            if (string.Equals(tagInfo.TagName, this.TagName)
+                && string.Equals(tagInfo.TagComment, this.TagComment)
                 && tagInfo.TagGuid.Equals(this.TagGuid))
                 return true;
             return false;

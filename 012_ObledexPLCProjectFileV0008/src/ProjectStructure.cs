@@ -496,9 +496,8 @@ namespace Obledex.PLC.ProjectFile.V0008
         public Guid TargetGuid { get; set; }
 
         /// <summary>
-        /// Equality uses only name, comment and GUID. Throws if the other tag's TagName or
-        /// TagComment is null. GetHashCode is not overridden, so hashed collections do not use this
-        /// equality.
+        /// Equality uses only name, comment and GUID; a null name or comment equals only null.
+        /// GetHashCode is not overridden, so hashed collections do not use this equality.
         /// </summary>
         public override bool Equals(object obj)
         {
@@ -506,8 +505,8 @@ namespace Obledex.PLC.ProjectFile.V0008
             {
                 return false;
             }
-            return tagInfo.TagName.Equals(this.TagName)
-                && tagInfo.TagComment.Equals(this.TagComment)
+            return string.Equals(tagInfo.TagName, this.TagName)
+                && string.Equals(tagInfo.TagComment, this.TagComment)
                 && tagInfo.TagGuid.Equals(this.TagGuid);
         }
     }
