@@ -189,9 +189,8 @@ namespace Obledex.PLC.Common.Communication.ConnectorSource
                 }
                 else
                 {
-                    var systemStopBits = this.StopBits.ToSystem_IO_StopBits();
-                    var halfBits = (2 * (1 + this.DataBits + (this.Parity.ToSystem_IO_Parity() == System.IO.Ports.Parity.None ? 0 : 1)))
-                        + (systemStopBits == System.IO.Ports.StopBits.OnePointFive ? 3 : systemStopBits == System.IO.Ports.StopBits.Two ? 4 : 2);
+                    var halfBits = (2 * (1 + this.DataBits + (this.Parity == UartOption.Parity.None ? 0 : 1)))
+                        + (this.StopBits == UartOption.StopBits.OnePointFive ? 3 : this.StopBits == UartOption.StopBits.Two ? 4 : 2);
                     charTime = (500000 * halfBits) / this.BaudRate;
                 }
 

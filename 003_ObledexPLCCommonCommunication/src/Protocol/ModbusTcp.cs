@@ -99,9 +99,10 @@ namespace Obledex.PLC.Common.Communication.Protocol
             ResultType isComplete;
             // The accumulation counts as complete once it holds the six header bytes plus the
             // payload length given in the header; the buffer is then reset.
-            if (resultLength >= 6 && resultLength >= 6 + ((DecodeBuffer[4] << 8) | DecodeBuffer[5]))
+            int frameLength = 6 + ((DecodeBuffer[4] << 8) | DecodeBuffer[5]);
+            if (resultLength >= frameLength)
             {
-                resultLength = 6 + ((DecodeBuffer[4] << 8) | DecodeBuffer[5]);
+                resultLength = frameLength;
                 resultBuffer = new byte[resultLength];
                 Array.Copy(DecodeBuffer, resultBuffer, resultLength);
                 isComplete = ResultType.CompleteData;
