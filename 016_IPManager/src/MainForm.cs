@@ -92,16 +92,14 @@ namespace IPManager
         private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
         {
             this.SaveFile();
+            if (this.cDhcp != null)
             {
-                if (this.cDhcp != null)
-                {
-                    this.cDhcp.Dispose();
-                }
+                this.cDhcp.Dispose();
+            }
 
-                if (this.dHCPThread != null)
-                {
-                    this.dHCPThread.Abort();
-                }
+            if (this.dHCPThread != null)
+            {
+                this.dHCPThread.Abort();
             }
         }
 
