@@ -22,12 +22,18 @@ namespace Obledex.Tests.Comm
             string eds = Path.Combine(dir, "dev.eds");
             File.WriteAllText(eds, string.Join("\r\n",
                 "$ comment", "[File]", "DescText = \"Test file\";",
-                "[Device]", "VendCode = 0x1A;   $ vendor", "ProdName = \"Dev,One\";",
-                "Empty =", "Next = 5;", "Param1 = 1,2,", "   3;", "[Params]", "P = 9;"));
+                "[Device]", "VendCode = 0x1A;   $ vendor", "ProdName = \"Dev,One\";", "Text = \"a=b\";",
+                "Empty =", "Next = 5;", "Param1 = 1,2,", "   3;", "[Params]", "P = 9", "[Other]", "X = 1;", "[Params2]", "Q = 1;"));
             var parser = new EdsParser();
             var keys = new List<string>();
             parser.ReadSection(eds, "Device", ref keys);
-            Assert.Equal(new[] { "VendCode", "ProdName", "Empty", "Next", "Param1" }, keys);
+            Assert.Equal(new[] { "VendCode", "ProdName", "Text", "Empty", "Next", "Param1" }, keys);
+            parser.ReadString(eds, "Device", "Text", "", out string text);
+            Assert.Equal("a=b", text);
+            // The open value of [Params] ends the section; the later [Params2] is not read as it.
+            keys.Clear();
+            parser.ReadSection(eds, "Params", ref keys);
+            Assert.Equal(new[] { "P" }, keys);
             parser.ReadString(eds, "Device", "VendCode", "", out string vendor);
             Assert.Equal("0x1A", vendor);
             parser.ReadString(eds, "Device", "ProdName", "", out string name);
@@ -39,6 +45,10 @@ namespace Obledex.Tests.Comm
             var list = new List<string>();
             parser.ReadStringList(eds, "Device", "Param1", ref list);
             Assert.Equal(new[] { "1", "2", "3" }, list);
+
+            // 16-bit ids are little-endian: 34 12 is 0x1234.
+            Assert.True(parser.ParsePath(false, "21 34 12 25 02 01 30 03", out int classId, out int instanceId, out int attributeId));
+            Assert.Equal((0x1234, 0x0102, 3), (classId, instanceId, attributeId));
         }
 
         [Fact]
@@ -104,6 +114,8 @@ namespace Obledex.Tests.Comm
             Assert.Null(Serialization.DeserializeXML<Sample>("not xml"));
 
             Assert.Equal("a<b", Serialization.DeserializeBinary<Sample>(Serialization.SerializeBinary(sample)).Name);
+            // Only types that T can hold are created.
+            Assert.Null(Serialization.DeserializeBinary<object>(Serialization.SerializeBinary(new Version(1, 2))));
 
             string file = Path.Combine(dir, "s.xml");
             Serialization.SerializeXMLFile(sample, file);

@@ -35,6 +35,7 @@ namespace Obledex.Tests.Comm
             Assert.Equal("adef", "abcdef".Skip(1, 2));
             Assert.Equal("a b c", "a\r\nb\nc".RemoveNewlineCharacter());
             Assert.Equal(2, new[] { 5, 6, 7 }.IndexOf(7));
+            Assert.Equal(1, new[] { 5, 7, 7 }.IndexOf(7));
             Assert.Equal(-1, new[] { 5 }.IndexOf(1));
             Assert.Equal(2, Variables.RoundOff(1.25));
 

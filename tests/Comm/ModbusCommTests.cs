@@ -89,6 +89,13 @@ namespace Obledex.Tests.Comm
                 Assert.True(WaitFor(() => received == 1));
                 session.StopMonitor();
                 Assert.False(monitor);
+
+                // A link that fails on every read stops monitoring and is reported.
+                bool reported = false;
+                session.ExceptionEvent += (s, e) => reported = true;
+                session.StartMonitor(false);
+                session.Connector.Close();
+                Assert.True(WaitFor(() => reported && monitor == false));
             }
             finally { server.Dispose(); }
         }
@@ -111,6 +118,11 @@ namespace Obledex.Tests.Comm
                 var watch = Stopwatch.StartNew();
                 Assert.False(Session(port).TryGetValue(0, out _));
                 Assert.InRange(watch.ElapsedMilliseconds, 250, 3000);
+                // The retried writes give up instead of waiting forever.
+                var writer = Session(port);
+                writer.RetryLimit = 0;
+                Assert.ThrowsAny<Exception>(() => writer.SetValue(0, new short[] { 1 }));
+                Assert.ThrowsAny<Exception>(() => writer.SetValue(0, new[] { 1 }));
                 silent.Dispose();
 
                 // The device answers as station 1; a session for station 2 rejects it.

@@ -86,6 +86,7 @@ namespace Obledex.Tests.Foundation
         public void LookupTables()
         {
             Assert.Equal("0001000002000002", MapMachineCodeToProductCode.GetProductCodeByMachineCode(0x3001).ReturnValue);
+            Assert.Equal("0001000002000401", ((ModuleMachineCode)0x0401).GetProductCode());
             Assert.False(MapMachineCodeToProductCode.GetProductCodeByMachineCode(0x1234).Result);
             Assert.Equal(Simulator.AS300, Simulators.GetCorrespondingSimulator(0x3003));
             Assert.False(Simulators.IsSimulator(0xFFFF));

@@ -61,6 +61,7 @@ namespace Obledex.Tests.PlcComm
             Assert.True(setting.IsSettingValid().isValid);
             var master = (ModbusMaster)new ConnectorSetting(setting).GetConnector();
             Assert.Equal("Modbus RTU Master", master.Type);
+            Assert.Equal(3, master.TryResendCount);
             Assert.Equal("/dev/ttyS0", ((UartConnector)master.Connector).ComPort);
             uart.DataBits = 9;
             Assert.Equal((false, "Invalid data bits"), setting.IsSettingValid());
@@ -69,7 +70,8 @@ namespace Obledex.Tests.PlcComm
             var vfd = new VfdConnectorSource { PortName = "/dev/ttyS1", Mode = Mode.ASCII, DataBits = 7 };
             Assert.Equal("/dev/ttyS1, ASCII, Protocol=9600,7,e,1, Retry=5, Timeout=500ms", vfd.Description);
             Assert.Equal(1041, vfd.CharTime);
-            Assert.Equal("Modbus ASCII Master", ((ModbusMaster)vfd.Clone().GenerateConnector()).Type);
+            var vfdMaster = (ModbusMaster)vfd.Clone().GenerateConnector();
+            Assert.Equal(("Modbus ASCII Master", 5), (vfdMaster.Type, vfdMaster.TryResendCount));
             vfd.Mode = Mode.RTU;
             vfd.DataBits = 7;
             Assert.False(vfd.IsSettingValid().isValid);

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Xml;
 using System.Xml.Serialization;
@@ -91,7 +92,7 @@ namespace Obledex
 
                 using (MemoryStream ms = new MemoryStream(b))
                 {
-                    IFormatter formatter = new BinaryFormatter();
+                    IFormatter formatter = new BinaryFormatter { Binder = new ExpectedTypesBinder(typeof(T)) };
                     Object o = formatter.Deserialize(ms);
                     ms.Close();
                     return (T)o;
@@ -123,7 +124,7 @@ namespace Obledex
 
                 using (FileStream fs = new FileStream(filename, FileMode.Open))
                 {
-                    IFormatter formatter = new BinaryFormatter();
+                    IFormatter formatter = new BinaryFormatter { Binder = new ExpectedTypesBinder(typeof(T)) };
                     Object o = formatter.Deserialize(fs);
                     fs.Close();
                     return (T)o;
@@ -135,5 +136,38 @@ namespace Obledex
             }
         }
         #endregion
+
+        /// <summary>
+        /// Lets binary data create only the types that a saved T can hold: those of the assemblies
+        /// of T and of its type arguments, and from mscorlib strings, the value types of System
+        /// and the collections. Any other type, such as a delegate holder, is refused.
+        /// </summary>
+        private sealed class ExpectedTypesBinder : SerializationBinder
+        {
+            private readonly Type expected;
+
+            public ExpectedTypesBinder(Type expected)
+            {
+                this.expected = expected;
+            }
+
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = Type.GetType(typeName + ", " + assemblyName, true);
+                if (!IsExpected(type))
+                    throw new SerializationException(type + " is not a type that " + expected + " holds");
+                return type;
+            }
+
+            private bool IsExpected(Type type)
+            {
+                if (type.HasElementType) return IsExpected(type.GetElementType());
+                if (type.IsGenericType && !type.GetGenericArguments().All(IsExpected)) return false;
+                if (type.Assembly == typeof(object).Assembly)
+                    return type == typeof(string) || (type.IsValueType && type.Namespace == "System")
+                        || type.Namespace == "System.Collections" || type.Namespace == "System.Collections.Generic";
+                return type.Assembly == expected.Assembly || expected.GetGenericArguments().Any(a => a.Assembly == type.Assembly);
+            }
+        }
     }
 }

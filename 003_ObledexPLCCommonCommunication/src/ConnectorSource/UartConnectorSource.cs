@@ -206,17 +206,17 @@ namespace Obledex.PLC.Common.Communication.ConnectorSource
             var stopBits = this.StopBits.ToSystem_IO_StopBits( );
             var parity = this.Parity.ToSystem_IO_Parity( );
 
-            // Neither mode passes TimeoutMs or RetryCount. Both use fixed numbers. RTU does not
-            // take DataBits.
+            // TimeoutMs is the reply timeout and RetryCount the resend count. RTU does not take
+            // DataBits.
             switch (this.Mode)
             {
                 case Mode.ASCII:
                     connector = ModbusMaster.GetModbusASCII( ( byte ) this.SlaveID , this.PortName , this.BaudRate , this.DataBits , parity , stopBits ,
-                                  4096 , 2048 , 1000 , 500 , 0 , 500 );
+                                  4096 , 2048 , this.TimeoutMs , 500 , this.RetryCount , 500 );
                     break;
                 case Mode.RTU:
                     connector = ModbusMaster.GetModbusRTU( ( byte ) this.SlaveID , this.PortName , this.BaudRate , parity , stopBits ,
-                                  4096 , 2048 , 1000 , 500 , 0 , 500 );
+                                  4096 , 2048 , this.TimeoutMs , 500 , this.RetryCount , 500 );
                     break;
                 default:
                     throw new NotImplementedException( "Unknown Mode" );

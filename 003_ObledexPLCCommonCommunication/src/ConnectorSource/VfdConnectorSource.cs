@@ -232,10 +232,10 @@ namespace Obledex.PLC.Common.Communication.ConnectorSource
             switch (this.Mode)
             {
                 case Mode.ASCII:
-                    modbusConnector = ModbusMaster.GetModbusASCII((byte)this.SlaveID, this.PortName, this.BaudRate, this.DataBits, parity, stopBits);
+                    modbusConnector = ModbusMaster.GetModbusASCII((byte)this.SlaveID, this.PortName, this.BaudRate, this.DataBits, parity, stopBits, readTimeout: this.TimeoutMs, tryResendCount: this.RetryCount);
                     break;
                 case Mode.RTU:
-                    modbusConnector = ModbusMaster.GetModbusRTU((byte)this.SlaveID, this.PortName, this.BaudRate, parity, stopBits);
+                    modbusConnector = ModbusMaster.GetModbusRTU((byte)this.SlaveID, this.PortName, this.BaudRate, parity, stopBits, readTimeout: this.TimeoutMs, tryResendCount: this.RetryCount);
                     break;
                 default:
                     throw new NotImplementedException("Unknown Mode");

@@ -20,7 +20,7 @@ namespace Obledex.PLC.Define.Enum
         /// </summary>
         [Display(Name = "AS00SCM-A")]
         [PrimaryKeyword("0401")]
-        [ProductCode("0001000000000401")]
+        [ProductCode("0001000002000401")]
         AS00SCM_A = 0x0401,
         /// <summary>
         /// AS-F232

@@ -393,7 +393,7 @@ namespace Obledex.Communication.Application
                     }
                     catch (Exception ex)
                     {
-                        RetryCheckAndAttachEvent(retryCount, ex);
+                        RetryCheckAndAttachEvent(retryCount++, ex);
                     }
                 }
             }
@@ -431,7 +431,7 @@ namespace Obledex.Communication.Application
                     }
                     catch (Exception ex)
                     {
-                        RetryCheckAndAttachEvent(retryCount, ex);
+                        RetryCheckAndAttachEvent(retryCount++, ex);
                     }
                 }
             }
@@ -515,8 +515,8 @@ namespace Obledex.Communication.Application
             }
         }
         /// <summary>
-        /// Loops through object ids while the device reports no more follow. A reply with
-        /// moreFollows set, or one that is not acknowledged, is returned at once.
+        /// Loops through object ids until the device reports the list done (moreFollows receives
+        /// the done flag). A done reply, or one that is not acknowledged, is returned at once.
         /// </summary>
         public bool TryDeviceIdentify(DeviceIdCode deviceId, ObjectIdCode objectId, out Dictionary<string, string> deviceResult, int timeout = WAIT_TIMEOUT)
         {
@@ -705,9 +705,9 @@ namespace Obledex.Communication.Application
                     ErrorProcessor.Record(ex);
                     if (!isAllowReturnZero)
                     {
-                        // exceptionCounter is never incremented, so with isAllowReturnZero false
-                        // every exception stops monitoring and raises ExceptionEvent.
-                        if (!(exceptionCounter < 3))
+                        // With isAllowReturnZero false, the fourth exception stops monitoring and
+                        // raises ExceptionEvent.
+                        if (!(exceptionCounter++ < 3))
                         {
                             Thread.Sleep(100);
                             IsMonitor = false;

@@ -282,7 +282,7 @@ namespace Obledex.Communication.Connector
 
                     if (socket == null)
                     {
-                        socket = new Socket(AddressFamily.Unspecified, SocketType.Stream, ProtocolType.Tcp);
+                        socket = new Socket(remoteEP.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
                         socket.SendTimeout = sendTimeout;
                         socket.ReceiveTimeout = receiveTimeout;
 
@@ -487,15 +487,16 @@ namespace Obledex.Communication.Connector
 
                                 // The chunk is queued before OnDataReceiving is raised, and that
                                 // event runs on this receive thread.
-                                receiveQueueData.Enqueue(byteArray);
+                                lock (this) receiveQueueData.Enqueue(byteArray);
                                 reciveLastestTime = DateTime.Now;
 
                                 this.OnDataReceiving(this, byteArray);
 
                                 // Once the queue exceeds maxReceiveBuffer, the oldest chunk is
                                 // dropped, so a slow reader loses the earliest data first.
-                                if (receiveQueueData.Count > maxReceiveBuffer)
-                                    receiveQueueData.Dequeue();
+                                lock (this)
+                                    if (receiveQueueData.Count > maxReceiveBuffer)
+                                        receiveQueueData.Dequeue();
                             }
                             else
                             {

@@ -8,9 +8,8 @@ namespace Obledex.CSharp
     {
         public static int IndexOf<T>(this IEnumerable<T> obj, T value)
         {
-            // Max picks the highest matching index, so this returns the last match, not the first;
-            // -1 for an empty or unmatched sequence. A null element throws.
-            return obj.Select((a, i) => a.Equals(value) ? i : -1).DefaultIfEmpty(-1).Max();
+            // The first matching index; -1 for an empty or unmatched sequence. A null element throws.
+            return obj.Select((a, i) => a.Equals(value) ? i : -1).Where(i => i >= 0).DefaultIfEmpty(-1).First();
         }
 
         /// <summary>
@@ -23,9 +22,9 @@ namespace Obledex.CSharp
         /// <returns></returns>
         public static int IndexOf<T>(this IEnumerable<T> obj, T value, IEqualityComparer<T> comparer)
         {
-            // Same last-match result, but the comparer decides equality, including for null
+            // Same first-match result, but the comparer decides equality, including for null
             // elements.
-            return obj.Select((a, i) => comparer.Equals(a, value) ? i : -1).DefaultIfEmpty(-1).Max();
+            return obj.Select((a, i) => comparer.Equals(a, value) ? i : -1).Where(i => i >= 0).DefaultIfEmpty(-1).First();
         }
     }
 }

@@ -160,14 +160,13 @@ namespace Obledex.IO
                         str = sr.ReadLine();
                         while (str != null && !Regex.Match(str, "^\\[.*\\]").Success)
                         {
-                            String[] tempStr = str.Split(new char[] { '=' });
+                            String[] tempStr = str.Split(new char[] { '=' }, 2);
                             // The key is a regex matched anywhere in the left side, so a short key
                             // can match a longer key name listed earlier in the section.
                             if (str.Contains("=") && Regex.Match(tempStr[0].Trim(), key).Success)//匹配操作
                             {
                                 tempFind = true;
-                                // Only the part after the first '=' is kept, so a value that holds
-                                // '=' is cut short there.
+                                // Everything after the first '=' is the value, so a value may hold '='.
                                 str = GetPureString(tempStr[1]);
                                 if (str != "")
                                 {

@@ -116,7 +116,7 @@ namespace Obledex.General.IO
                                 {
                                     if (IsKeyFormat(line))
                                     {
-                                        string[] keyValue = line.Split(new char[] { '=' });
+                                        string[] keyValue = line.Split(new char[] { '=' }, 2);
                                         tempkey = keyValue[0].Trim();//equal left part as key
                                         line = GetPureString(keyValue[1]);//equal right part as value
                                     }
@@ -147,15 +147,14 @@ namespace Obledex.General.IO
                                 }
                             }
                             // A value still open at the next header or at end of file is stored
-                            // here. Otherwise the section is complete and the scan stops.
+                            // here. Either way the section is complete and the scan stops.
                             if (tempstr != "" && tempkey != "")
                             {
                                 List<string> value = SplitValueByComments(tempstr);
                                 tempsec.KeyValue.Add(tempkey, value);
                                 tempstr = "";
                             }
-                            else
-                                break;
+                            break;
                         }
                     }
                 }
@@ -413,14 +412,14 @@ namespace Obledex.General.IO
                 else if (link_path_in_List[index] == "21")
                 {
                     if (!afterComplement) link_path_in_List.Insert(index + 1, "00");
-                    classId = int.Parse(link_path_in_List[index + 2] + link_path_in_List[index + 3], System.Globalization.NumberStyles.HexNumber);
+                    classId = int.Parse(link_path_in_List[index + 3] + link_path_in_List[index + 2], System.Globalization.NumberStyles.HexNumber);
                     index_temp = index + 4;
                 }
                 else if (link_path_in_List[index] == "22")
                 {
                     if (!afterComplement) link_path_in_List.Insert(index + 1, "00");
-                    classId = int.Parse(link_path_in_List[index + 2] + link_path_in_List[index + 3] +
-                        link_path_in_List[index + 4] + link_path_in_List[index + 5], System.Globalization.NumberStyles.HexNumber);
+                    classId = int.Parse(link_path_in_List[index + 5] + link_path_in_List[index + 4] +
+                        link_path_in_List[index + 3] + link_path_in_List[index + 2], System.Globalization.NumberStyles.HexNumber);
                     index_temp = index + 6;
                 }
                 else
@@ -443,14 +442,14 @@ namespace Obledex.General.IO
                 else if (link_path_in_List[index_temp] == "25")
                 {
                     if (!afterComplement) link_path_in_List.Insert(index_temp + 1, "00");
-                    intstanceId = int.Parse(link_path_in_List[index_temp + 2] + link_path_in_List[index_temp + 3], System.Globalization.NumberStyles.HexNumber);
+                    intstanceId = int.Parse(link_path_in_List[index_temp + 3] + link_path_in_List[index_temp + 2], System.Globalization.NumberStyles.HexNumber);
                     index_temp_2 = index_temp + 4;
                 }
                 else if (link_path_in_List[index_temp] == "26")
                 {
                     if (!afterComplement) link_path_in_List.Insert(index_temp + 1, "00");
-                    intstanceId = int.Parse(link_path_in_List[index_temp + 2] + link_path_in_List[index_temp + 3] +
-                        link_path_in_List[index_temp + 4] + link_path_in_List[index_temp + 5], System.Globalization.NumberStyles.HexNumber);
+                    intstanceId = int.Parse(link_path_in_List[index_temp + 5] + link_path_in_List[index_temp + 4] +
+                        link_path_in_List[index_temp + 3] + link_path_in_List[index_temp + 2], System.Globalization.NumberStyles.HexNumber);
                     index_temp_2 = index_temp + 6;
                 }
                 else
@@ -467,13 +466,13 @@ namespace Obledex.General.IO
                 else if (link_path_in_List[index_temp_2] == "31")
                 {
                     if (!afterComplement) link_path_in_List.Insert(index_temp_2 + 1, "00");
-                    attributeId = int.Parse(link_path_in_List[index_temp_2 + 2] + link_path_in_List[index_temp_2 + 3], System.Globalization.NumberStyles.HexNumber);
+                    attributeId = int.Parse(link_path_in_List[index_temp_2 + 3] + link_path_in_List[index_temp_2 + 2], System.Globalization.NumberStyles.HexNumber);
                 }
                 else if (link_path_in_List[index_temp_2] == "32")
                 {
                     if (!afterComplement) link_path_in_List.Insert(index_temp_2 + 1, "00");
-                    attributeId = int.Parse(link_path_in_List[index_temp_2 + 2] + link_path_in_List[index_temp_2 + 3] +
-                        link_path_in_List[index_temp_2 + 4] + link_path_in_List[index_temp_2 + 5], System.Globalization.NumberStyles.HexNumber);
+                    attributeId = int.Parse(link_path_in_List[index_temp_2 + 5] + link_path_in_List[index_temp_2 + 4] +
+                        link_path_in_List[index_temp_2 + 3] + link_path_in_List[index_temp_2 + 2], System.Globalization.NumberStyles.HexNumber);
                 }
                 else
                 {
